@@ -1,0 +1,13 @@
+using SOLLAVEX.Configuration.Native;
+
+namespace SOLLAVEX.Configuration;
+
+/// <summary>
+/// Refresh reloads from the store and returns whether that succeeded; Save writes changes.
+/// </summary>
+public interface IOMStorable : IOMRemovable
+{
+    bool Refresh();
+
+    void Save();
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using SOLLAVEX.Configuration.Native;
+
+namespace SOLLAVEX.Configuration;
+
+/// <summary>
+/// Read-only set of media statistics fields, looked up by name.
+/// </summary>
+[OMMediaStatsDataInterface]
+public interface MediaStatsData : IOMSnapshot
+{
+    string this[string idx] { get; }
+
+    IDictionary<string, string> FullContent { get; }
+
+    string Name { get; }
+}

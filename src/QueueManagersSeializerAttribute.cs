@@ -1,0 +1,32 @@
+using System;
+using System.Reflection;
+using System.Xml.Linq;
+using SOLLAVEX.Configuration.Interop;
+using System.Linq;
+
+namespace SOLLAVEX.Configuration 
+{
+    public class QueueManagersSeializerAttribute : OMSerializerAttribute 
+    {
+        public override XElement Serialize(object o, PropertyInfo p) 
+        {
+            return new XElement("QueueManagers", ((QueueManager[])p.GetValue(o)).Select(x => new XElement("Manager", new XAttribute("DN", x.DN.Number))));
+        }
+
+        protected override bool DeserializeImpl(object o, PropertyInfo p, XElement parentNode)
+        {
+            // An absent node gives an empty sequence, not null, so the property is then set to an
+            // empty array.
+            var managers = parentNode.Elements(p.Name)?.Elements("Manager");
+            if (managers != null)
+            {
+                // DN numbers that don't resolve are skipped before CreateManager. The result is
+                // false if any were skipped.
+                var queries = managers.Select(x => PhoneSystem.CoreRoot.GetDNByNumber(x.Attribute("DN")?.Value)).Where(x => x != null).Select(x => ((Queue)o).CreateManager(x)).ToArray();
+                p.SetValue(o, queries);
+                return managers.Count() == queries.Length;
+            }
+            return true;
+        }
+    }
+}
