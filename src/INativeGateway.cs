@@ -1,5 +1,5 @@
 using SOLLAVEX.Configuration.Interop;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 
 namespace SOLLAVEX.Configuration;
 

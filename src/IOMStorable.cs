@@ -1,4 +1,3 @@
-using SOLLAVEX.Configuration.Native;
 
 namespace SOLLAVEX.Configuration;
 

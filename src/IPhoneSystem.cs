@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using System.Xml.Linq;
 using SOLLAVEX.Configuration.Interop;
 using SOLLAVEX.PBXAPI;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SOLLAVEX.Configuration.Native;
 
 namespace SOLLAVEX.Configuration;
 

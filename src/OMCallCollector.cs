@@ -14,7 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using static PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 
 using ActiveConnection = SOLLAVEX.Configuration.Interop.Wconnection;
 using DN = SOLLAVEX.Configuration.Interop.Wdn;

@@ -10,7 +10,7 @@
 using System.Runtime.InteropServices;
 using System;
 using SOLLAVEX.Configuration;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using SOLLAVEX.Configuration.Extensions;
 using System.Linq;
 namespace SOLLAVEX.Configuration.Interop

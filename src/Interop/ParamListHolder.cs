@@ -128,4 +128,115 @@ namespace SOLLAVEX.Configuration.Interop
 
     public ParamListHolder.TParamListSafeHandle NativePtr => this.myHolderPtr;
   }
+
+  /// <summary>
+  /// Native keyed parameter list: the free functions of the native core that build, read and
+  /// store lists of named values. An instance passed to a construct call is the data that the new
+  /// native object starts from; null starts an empty one.
+  /// </summary>
+  [StructLayout(LayoutKind.Sequential)]
+  internal class ParamListHolder
+  {
+    private const string Native = "tcxpscom_native";
+
+    internal class TParamListSafeHandle : WbaseT<TParamListHolder>.TWbaseSafeHandle
+    {
+      private TParamListSafeHandle() : base() { }
+      internal TParamListSafeHandle(IntPtr ptr) : base(ptr) { }
+      protected override bool ReleaseHandle()
+      {
+        Wbase.WbaseSafeHandle.remove_active();
+        destruct_WParamListHolder(handle);
+        return true;
+      }
+    }
+
+    /// <summary>
+    /// Closed type that gives the list handle its place among the wrapper handles.
+    /// </summary>
+    internal class TParamListHolder : WbaseT<TParamListHolder> { }
+
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern TParamListSafeHandle construct_WParamListHolder(ParamListHolder original_data);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern TParamListSafeHandle construct_WParamListHolder_by_ID([MarshalAs(UnmanagedType.LPUTF8Str)] string className, int id);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void destruct_WParamListHolder(IntPtr obj);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern IntPtr get_WParamListHolder_all([MarshalAs(UnmanagedType.LPUTF8Str)] string className, out int sz);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void ReleaseArray_WParamListHolder_all(IntPtr arr);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern IntPtr get_WParamListHolder_by_string_value([MarshalAs(UnmanagedType.LPUTF8Str)] string className, [MarshalAs(UnmanagedType.LPUTF8Str)] string field, IntPtr value, out int sz);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern IntPtr get_WParamListHolder_by_int_value([MarshalAs(UnmanagedType.LPUTF8Str)] string className, [MarshalAs(UnmanagedType.LPUTF8Str)] string field, int value, out int sz);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern IntPtr direct_search_object([MarshalAs(UnmanagedType.LPUTF8Str)] string className, [MarshalAs(UnmanagedType.LPUTF8Str)] string table, [MarshalAs(UnmanagedType.LPUTF8Str)] string field, [MarshalAs(UnmanagedType.LPUTF8Str)] string value, out int sz);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern bool update_object(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string refreshClass, [MarshalAs(UnmanagedType.LPUTF8Str)] string table, [MarshalAs(UnmanagedType.LPUTF8Str)] string idField);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern bool delete_object(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string table, [MarshalAs(UnmanagedType.LPUTF8Str)] string idField);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern bool save_batch_WParamListHolder(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string table, [MarshalAs(UnmanagedType.LPUTF8Str)] string idField, Wbase.WbaseSafeHandle list);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern bool delete_batch_WParamListHolder(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string table, [MarshalAs(UnmanagedType.LPUTF8Str)] string idField, Wbase.WbaseSafeHandle list);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void discard_all_data(Wbase.WbaseSafeHandle obj);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void set_paramlist_int32(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name, uint value);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern uint get_paramlist_int32(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void set_paramlist_int64(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name, ulong value);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern ulong get_paramlist_int64(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void set_paramlist_string(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name, [MarshalAs(UnmanagedType.LPUTF8Str)] string value);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern IntPtr get_paramlist_string(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void set_paramlist_binary(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name, byte[] data, int sz);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern IntPtr get_paramlist_binary(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name, out int sz);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void set_paramlist_handle(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name, Wbase.WbaseSafeHandle value);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void set_paramlist_stringarray(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name, IntPtr[] data, int sz);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern IntPtr get_paramlist_stringarray(Wbase.WbaseSafeHandle obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name, out int sz);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void Release_paramlist_stringarray(IntPtr arr);
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    private static extern IntPtr get_paramlist_names(Wbase.WbaseSafeHandle obj, out int sz);
+
+    /// <summary>
+    /// Every string value of the list, by name.
+    /// </summary>
+    internal static System.Collections.Generic.Dictionary<string, string> GetAllStringValues(Wbase.WbaseSafeHandle obj)
+    {
+      var result = new System.Collections.Generic.Dictionary<string, string>();
+      IntPtr names = get_paramlist_names(obj, out int sz);
+      if (names == IntPtr.Zero)
+        return result;
+      for (int i = 0; i < sz; i++)
+      {
+        string name = Marshal.ReadIntPtr(names, i * IntPtr.Size).fromUTF8();
+        result[name] = get_paramlist_string(obj, name).fromUTF8();
+      }
+      Release_paramlist_stringarray(names);
+      return result;
+    }
+
+    /// <summary>
+    /// The same values for an object whose update result is a list too.
+    /// </summary>
+    internal static System.Collections.Generic.Dictionary<string, string> GetAllStringValuesUpdateWrapper(Wbase.WbaseSafeHandle obj) => GetAllStringValues(obj);
+
+    /// <summary>
+    /// Free strings are named values kept beside an object's columns.
+    /// </summary>
+    internal static string GetFreeString<T>(T obj, string name) where T : Wbase => get_paramlist_string(obj.Ptr, name).fromUTF8();
+
+    internal static void SetFreeString<T>(T obj, string name, string value) where T : Wbase => set_paramlist_string(obj.Ptr, name, value);
+  }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Xml.Serialization;
 
 using System.Runtime.InteropServices;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using SOLLAVEX.Configuration.DataInterchange;
 
 namespace SOLLAVEX.Configuration.Interop

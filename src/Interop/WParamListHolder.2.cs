@@ -4,7 +4,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 
-using static PhoneSystem.WBatchUpdater;
+using static SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater;
 
 namespace SOLLAVEX.Configuration.Interop
 {

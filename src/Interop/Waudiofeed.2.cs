@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 
 // This file has been generated automatically. Don't even try to edit it manually
 

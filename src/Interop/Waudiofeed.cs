@@ -11,7 +11,7 @@
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using SOLLAVEX.Configuration.Exceptions;
 using SOLLAVEX.Configuration.Interop;
 

@@ -15,7 +15,7 @@ using System.Runtime.InteropServices;
 
 namespace SOLLAVEX.Configuration.Interop
 {
-    internal class WbaseT<T> : Wbase, IOMSnapshot where T : WbaseT<T>, new()
+    internal class WbaseT<T> : Wbase, IOMSnapshot, IDisposable where T : WbaseT<T>, new()
     {
         internal delegate void __release_ptr_array(IntPtr arr);
         internal delegate WbaseSafeHandle __construct(ParamListHolder plh);

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using SOLLAVEX.Configuration.Interop;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 
 namespace SOLLAVEX.Configuration.Interop
 {

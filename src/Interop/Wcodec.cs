@@ -1,4 +1,4 @@
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;

@@ -1,4 +1,4 @@
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using System.Linq;
 using SOLLAVEX.Configuration.Common; // required for Gateway class
 using System.Runtime.CompilerServices;

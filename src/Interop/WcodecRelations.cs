@@ -1,4 +1,4 @@
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 
 namespace SOLLAVEX.Configuration.Interop
 {

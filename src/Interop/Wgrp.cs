@@ -16,7 +16,7 @@ using System.Collections;
 namespace SOLLAVEX.Configuration.Interop
 {
 	using SOLLAVEX.Configuration;
-	using PhoneSystem;
+	using static SOLLAVEX.Configuration.PhoneSystem;
 	/// <summary>
 	/// The static constructor binds the base class's delegate slots to this type's native entry
 	/// points. The interfaces are implemented mostly by forwarding to fkiddn or fkidcalendar.

@@ -13,8 +13,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SOLLAVEX.Configuration;
-using PhoneSystem;
-using static PhoneSystem.WBatchUpdater;
+using static SOLLAVEX.Configuration.PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater;
 
 namespace SOLLAVEX.Configuration.Interop {
 

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using SOLLAVEX.Configuration.Exceptions;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 
 namespace SOLLAVEX.Configuration.Interop
 {

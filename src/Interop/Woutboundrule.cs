@@ -5,7 +5,7 @@
  * clear the sorted flag so the next read sorts again. Save runs a batch in which
  * before_batch_upsert checks the routes, and then the rule reloads from the batch result.
  */
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-using static PhoneSystem.WBatchUpdater;
+using static SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater;
 
 namespace SOLLAVEX.Configuration.Interop
 {

@@ -7,7 +7,7 @@
  * PhoneBookEntry members either forward to those fields, read and write named free strings, or
  * persist the record through the batch updater.
  */
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using System;
 using System.Runtime.InteropServices;
 using SOLLAVEX.PBXAdmin;

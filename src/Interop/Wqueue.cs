@@ -8,7 +8,7 @@
  * phone-system interfaces either map onto these fields or forward to the queue's own Wdn in
  * fkiddn.
  */
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 namespace SOLLAVEX.Configuration.Interop {
 using System.Runtime.InteropServices;
 using System;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using System.Linq;
 #nullable enable
 /// <summary>

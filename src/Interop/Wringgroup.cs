@@ -10,7 +10,7 @@
  */
 using System;
 using System.Linq;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 using System.Runtime.InteropServices;
 
 namespace SOLLAVEX.Configuration.Interop

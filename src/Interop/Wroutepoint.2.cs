@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using PhoneSystem;
+using static SOLLAVEX.Configuration.PhoneSystem;
 
 namespace SOLLAVEX.Configuration.Interop
 {
