@@ -33,7 +33,7 @@ namespace SOLLAVEX.Configuration.Interop
         /// </summary>
         internal T getOriginal(Initializer initor)
         {
-            return initor() ?? default(T);
+            return initor();
         }
 
         internal T Value
