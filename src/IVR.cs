@@ -1,5 +1,4 @@
 using System;
-using SOLLAVEX.Configuration.Serializer;
 
 namespace SOLLAVEX.Configuration;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SOLLAVEX.Configuration.Serializer;
 
 namespace SOLLAVEX.Configuration;
 

@@ -1,4 +1,3 @@
-using SOLLAVEX.Configuration.Serializer;
 
 namespace SOLLAVEX.Configuration;
 

@@ -11,7 +11,6 @@ using System.Runtime.InteropServices;
 using System;
 using SOLLAVEX.Configuration;
 using static SOLLAVEX.Configuration.PhoneSystem;
-using SOLLAVEX.Configuration.Extensions;
 using System.Linq;
 namespace SOLLAVEX.Configuration.Interop
 {

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 
 using System.Runtime.InteropServices;
 using static SOLLAVEX.Configuration.PhoneSystem;
-using SOLLAVEX.Configuration.DataInterchange;
 
 namespace SOLLAVEX.Configuration.Interop
 {
@@ -17,7 +16,7 @@ namespace SOLLAVEX.Configuration.Interop
   /// savers. The public PhoneSystem.Gateway properties turn the raw Int32 and string columns into
   /// bools, enums and typed arrays.
   /// </summary>
-  class Wgateway : SOLLAVEX.Configuration.Interop.WbaseT<Wgateway>, PhoneSystem.Gateway, INativeGateway
+  class Wgateway : SOLLAVEX.Configuration.Interop.WbaseT<Wgateway>, Gateway, INativeGateway
   {
     /// <summary>
     /// Handle type returned by construct_Wgateway and by every construct_Wgateway_by_* lookup, so
@@ -1994,7 +1993,7 @@ internal Wprovider[] list_provider_fkidgateway
       set { use_srtp = (int)value; }
     }
 
-    internal static PhoneSystem.Gateway BuildEntity(Wgateway obj)
+    internal static Gateway BuildEntity(Wgateway obj)
     {
       // A null gateway gives null.
       if (obj == null)

@@ -17,6 +17,8 @@ namespace SOLLAVEX.Configuration.Interop
     //Interface to all objects
     internal abstract class Wbase
     {
+        internal const string dll_name = Wbase_native.dll_name;
+
         internal WbaseSafeHandle Ptr
         {
             get { return nativeObj; }

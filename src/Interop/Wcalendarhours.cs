@@ -1,4 +1,3 @@
-using SOLLAVEX.PBXConfLib;  // For all interop modules
 using System;
 
 namespace SOLLAVEX.Configuration.Interop {

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.XPath;
-using SOLLAVEX.Configuration.Common; // required for Gateway class
 
 namespace SOLLAVEX.Configuration.Interop
 {

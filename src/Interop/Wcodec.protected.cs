@@ -1,6 +1,5 @@
 using static SOLLAVEX.Configuration.PhoneSystem;
 using System.Linq;
-using SOLLAVEX.Configuration.Common; // required for Gateway class
 using System.Runtime.CompilerServices;
 
 namespace SOLLAVEX.Configuration.Interop

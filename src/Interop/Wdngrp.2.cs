@@ -8,7 +8,6 @@
  */
 using System;
 using System.Runtime.InteropServices;
-using SOLLAVEX.Configuration.CallControlHelper;
 
 namespace SOLLAVEX.Configuration.Interop
 {

@@ -9,7 +9,6 @@
  */
 using System;
 using System.Runtime.InteropServices;
-using SOLLAVEX.PBXComponents.Extra;
 namespace SOLLAVEX.Configuration.Interop
 {
 	#region отношение 2 сущностей "много ко многим"

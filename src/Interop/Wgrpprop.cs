@@ -409,7 +409,7 @@ namespace SOLLAVEX.Configuration.Interop
             }
         }
 
-        internal override void reset()
+        internal override void reset(bool disposeAll = false)
         {
             try
             {

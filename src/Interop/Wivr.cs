@@ -660,7 +660,7 @@ namespace SOLLAVEX.Configuration.Interop
 		/// The owning DN joins the batch only when its slot holds a loaded or changed value. This
 		/// avoids a native load of the DN just to save it.
 		/// </summary>
-		internal override void before_batch_upsert(global::PhoneSystem.WBatchUpdater update)
+		internal override void before_batch_upsert(global::SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater update)
 		{
 			if (this._fkiddn.IsValueCreated || this._fkiddn.IsValueChanged)
 			{
@@ -672,7 +672,7 @@ namespace SOLLAVEX.Configuration.Interop
 		/// Unlike the upsert hook, this reads fkiddn through the property, which loads the DN if
 		/// needed so that its deletion is added to the batch.
 		/// </summary>
-		internal override void after_batch_delete(global::PhoneSystem.WBatchUpdater update)
+		internal override void after_batch_delete(global::SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater update)
 		{
 			this.fkiddn.apply_delete(update);
 		}
@@ -745,7 +745,7 @@ namespace SOLLAVEX.Configuration.Interop
 		{
 			// The batch label is built from the type name, the hash code and the number. Example:
 			// type Wivr, hash 4711 and number "800" give "Save Wivr.4711 - '800'".
-			using (global::PhoneSystem.WBatchUpdater wbatchUpdater = new global::PhoneSystem.WBatchUpdater(string.Format("Save {2}.{0} - '{1}'", this.GetHashCode(), this.Number, this.GetType().Name)))
+			using (global::SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater wbatchUpdater = new global::PhoneSystem.WBatchUpdater(string.Format("Save {2}.{0} - '{1}'", this.GetHashCode(), this.Number, this.GetType().Name)))
 			{
 				// Adds this record to the batch; its before_batch_upsert hook decides whether the
 				// linked DN joins the same batch.
@@ -753,7 +753,7 @@ namespace SOLLAVEX.Configuration.Interop
 				{
 					this
 				});
-				using (global::PhoneSystem.WBatchUpdater.WBatchResult wbatchResult = wbatchUpdater.Commit())
+				using (global::SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater.WBatchResult wbatchResult = wbatchUpdater.Commit())
 				{
 					// After the commit, the native state of this wrapper is reloaded from the
 					// batch result so that values assigned by the commit, such as the ID, become
@@ -772,7 +772,7 @@ namespace SOLLAVEX.Configuration.Interop
 		{
 			// The first argument, this, is the object whose type selects the batch routines, and
 			// the array holds the records to delete. after_batch_delete then adds the owning DN.
-			using (global::PhoneSystem.WBatchUpdater.DeleteBatch<SOLLAVEX.Configuration.Interop.Wivr>(this, new SOLLAVEX.Configuration.Interop.Wbase[]
+			using (global::SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater.DeleteBatch<SOLLAVEX.Configuration.Interop.Wivr>(this, new SOLLAVEX.Configuration.Interop.Wbase[]
 			{
 				this
 			}))

@@ -10,7 +10,6 @@
 using static SOLLAVEX.Configuration.PhoneSystem;
 using System;
 using System.Runtime.InteropServices;
-using SOLLAVEX.PBXAdmin;
 
 namespace SOLLAVEX.Configuration.Interop
 {

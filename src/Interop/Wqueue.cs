@@ -15,7 +15,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 
-using SOLLAVEX.Configuration.Internals;
 namespace SOLLAVEX.Configuration.Interop
 {
 #pragma warning disable CA1063 // Implement IDisposable Correctly

@@ -5,6 +5,7 @@
  * dnid field and then turned into a DN, and the expiry string becomes a UTC DateTime.
  */
 using System;
+using static SOLLAVEX.Configuration.Interop.ParamListHolder;
 using System.Web;
 
 namespace SOLLAVEX.Configuration.Interop
@@ -123,6 +124,13 @@ namespace SOLLAVEX.Configuration.Interop
                 }), null);
         }
         
+        /// <summary>
+        /// Registrations are read-only records, so save and delete always throw.
+        /// </summary>
+        internal override void save() => throw new NotImplementedException();
+
+        internal override void delete() => throw new NotImplementedException();
+
         public override string ToString() => $"{base.ToString()}: - {DN} - {SourceAddress} - {Expires} - {UserAgent}";
 
         public DateTime Expires => expires;

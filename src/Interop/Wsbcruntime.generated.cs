@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SOLLAVEX.BasicDataTypes;
 
 namespace SOLLAVEX.Configuration.Interop
 {

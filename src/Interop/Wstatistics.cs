@@ -5,6 +5,7 @@
  * content through clearall. Native save and delete calls receive the table name and the id field.
  */
 using System.Collections.Generic;
+using static SOLLAVEX.Configuration.Interop.ParamListHolder;
 using SOLLAVEX.Configuration.Exceptions;
 using SOLLAVEX.Configuration.Interop;
 

@@ -12,9 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Dynamic;
-using SOLLAVEX.Configuration.Data;
 using SOLLAVEX.Configuration.Exceptions;
-using SOLLAVEX.Configuration.Extensions;
 
 namespace SOLLAVEX.Configuration.Interop
 {

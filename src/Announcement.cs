@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace SOLLAVEX.Configuration;
+
+public interface Announcement : IOMSnapshot, IDisposable
+{
+    String Name { get; set; }
+    String Source { get; set; }
+    AnnouncementType Type { get; set; }
+}

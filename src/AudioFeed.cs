@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+
+namespace SOLLAVEX.Configuration;
+
+public interface AudioFeed : IOMSnapshot, IDisposable
+{
+    bool AutoGain { get; set; }
+    int MaxAnnouncementPause { get; set; }
+    int MaxVolume { get; set; }
+    int MinAnnouncementPause { get; set; }
+    string Name { get; set; }
+    bool NoPauseIfEmpty { get; set; }
+    bool PlayAnnouncements { get; set; }
+    string Source { get; set; }
+    AudioFeedType Type { get; set; }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace SOLLAVEX.Configuration;
+
+public interface BlackListEntry : IOMSnapshot, IDisposable
+{
+    String AddedBy { get; set; }
+    Int32 BlockType { get; set; }
+    String Description { get; set; }
+    DateTime ExpiresAt { get; set; }
+    String IPAddr { get; set; }
+    String IPMask { get; set; }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace SOLLAVEX.Configuration;
+
+public interface Codec : IOMSnapshot, IDisposable
+{
+    Gateway[] Gateways { get; }
+    string Name { get; set; }
+    string RFCName { get; set; }
+    int SamplingRate { get; set; }
+    int Visibility { get; set; }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace SOLLAVEX.Configuration;
+
+public interface DNProperty : IOMSnapshot, IDisposable
+{
+    string Description { get; set; }
+    string Name { get; set; }
+    PropertyType Type { get; set; }
+    string Value { get; set; }
+}

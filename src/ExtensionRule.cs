@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace SOLLAVEX.Configuration;
+
+public interface ExtensionRule : IOMSnapshot, ICalendarHolder, IDisposable
+{
+    RuleConditionGroup Conditions { get; }
+    string Data { get; set; }
+    Destination Forward { get; }
+    int Priority { get; set; }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace SOLLAVEX.Configuration;
+
+public interface ParkExtension : DN, IOMStorable, IEquatable<object>, ICalendarHolder, IDisposable, IEquatable<DN>
+{
+    PhoneBookEntry[] FindContacts(string number, uint min_len = 0xFFFFFFFF);
+    bool ResetPrimaryGroup(Group g);
+}

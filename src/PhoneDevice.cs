@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace SOLLAVEX.Configuration;
+
+public interface PhoneDevice
+{
+    String HexInterface { get; }
+    String Interface { get; set; }
+    String MAC { get; set; }
+    String ProvisioningFilename { get; set; }
+    String ProvisioningFilename2 { get; set; }
+    String Settings { get; set; }
+    String TemplateFilename { get; set; }
+}
