@@ -20,7 +20,7 @@ public interface ExternalLine : DN, IOMStorable, IEquatable<object>, ICalendarHo
 
     ExternalLineRule[] AppendRules(int count);
     ExternalLineRule CreateRoutingRule();
-    PhoneBookEntry[] FindContacts(string number, uint min_len = 0xFFFFFFFF);
+    PhoneBookEntry[] FindContacts(string number, uint min_len = uint.MaxValue);
     OutboundRule[] GetOutboundRules();
     bool ResetPrimaryGroup(Group g);
 }

@@ -5,6 +5,6 @@ namespace SOLLAVEX.Configuration;
 
 public interface ParkExtension : DN, IOMStorable, IEquatable<object>, ICalendarHolder, IDisposable, IEquatable<DN>
 {
-    PhoneBookEntry[] FindContacts(string number, uint min_len = 0xFFFFFFFF);
+    PhoneBookEntry[] FindContacts(string number, uint min_len = uint.MaxValue);
     bool ResetPrimaryGroup(Group g);
 }

@@ -745,7 +745,7 @@ namespace SOLLAVEX.Configuration.Interop
 		{
 			// The batch label is built from the type name, the hash code and the number. Example:
 			// type Wivr, hash 4711 and number "800" give "Save Wivr.4711 - '800'".
-			using (global::SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater wbatchUpdater = new global::PhoneSystem.WBatchUpdater(string.Format("Save {2}.{0} - '{1}'", this.GetHashCode(), this.Number, this.GetType().Name)))
+			using (global::SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater wbatchUpdater = new global::SOLLAVEX.Configuration.PhoneSystem.WBatchUpdater(string.Format("Save {2}.{0} - '{1}'", this.GetHashCode(), this.Number, this.GetType().Name)))
 			{
 				// Adds this record to the batch; its before_batch_upsert hook decides whether the
 				// linked DN joins the same batch.
