@@ -200,12 +200,9 @@ namespace SOLLAVEX.Configuration
         public override IOMSnapshot[]? CreateArray(System.Xml.Linq.XElement array, IOMSnapshot owner, SerializationExtension.Context context)
         {
             var res = base.CreateArray(array, owner, context);
-            _ = owner switch
-            {
-                Wtenant => owner.AttachOnSave(res),
-                Group => owner.AttachOnSave(res),
-                _ => throw new ArgumentException($"Unexpected type{owner.GetType()} for PhoneBookEntry"),
-            };
+            if (owner is not (Wtenant or Group))
+                throw new ArgumentException($"Unexpected type{owner.GetType()} for PhoneBookEntry");
+            owner.AttachOnSave(res);
             return null;
         }
 
@@ -432,7 +429,7 @@ namespace SOLLAVEX.Configuration
 
         public override IOMSnapshot[]? CreateArray(System.Xml.Linq.XElement array, IOMSnapshot owner, SerializationExtension.Context context)
         {
-            _ = owner.AttachOnSave(base.CreateArray(array, owner, context));
+            owner.AttachOnSave(base.CreateArray(array, owner, context));
             return null;
         }
 
@@ -730,7 +727,7 @@ namespace SOLLAVEX.Configuration
 
         public override IOMSnapshot[]? CreateArray(System.Xml.Linq.XElement array, IOMSnapshot owner, SerializationExtension.Context context)
         {
-            _ = owner.AttachOnSave(base.CreateArray(array, owner, context));
+            owner.AttachOnSave(base.CreateArray(array, owner, context));
             return null;
         }
 

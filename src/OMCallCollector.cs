@@ -281,7 +281,7 @@ namespace SOLLAVEX.Configuration
                 Calls.Clear();
 
                 //reload
-                foreach (var c in SOLLAVEX.Configuration.Interop.WbaseT<ActiveConnection>.All
+                foreach (var c in SOLLAVEX.Configuration.Interop.WbaseT<Wconnection>.All
                     .OfType<ActiveConnection>()
                     .OrderBy(x => x.ID))
                 {

@@ -381,7 +381,7 @@ public class OMDNInterfaceAttribute : OMMainInterfaceAttribute, IOMGetter<DN>
 	/// each stored row is built into its concrete entity.
 	/// </summary>
 	public OMDNInterfaceAttribute()
-		: base(mustexist: false)
+		: base(false)
 	{
 	}
 
@@ -461,7 +461,7 @@ public class OMDNPropertyInterfaceAttribute : OMMainInterfaceAttribute
 		SerializationExtension.CreateAdjustedInstance<DNProperty>(context, delegate
 		{
 			prop_owner.SetProperty(propertyname, xmlNode.Element("Value")?.Value, PropertyType.String, xmlNode.Element("Description")?.Value);
-			return ((DN)owner).GetPropertyByName(propertyname, doSave: true);
+			return ((DN)owner).GetPropertyByName(propertyname, true);
 		}, xmlNode, owner, null, delegate
 		{
 			((DN)owner).DeleteProperty(propertyname);

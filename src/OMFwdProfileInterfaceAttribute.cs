@@ -33,7 +33,7 @@ namespace SOLLAVEX.Configuration
                     RoutingType route;
                     // A custom profile is added only when TypeOfRouting parses to a value other
                     // than None. Otherwise the node is ignored.
-                    if (Enum.TryParse(rty,out route) && route!=RoutingType.None)
+                    if (Enum.TryParse(rty,out route) && route!=RoutingType.Undefined)
                     {                        
                         SerializationExtension.CreateAdjustedInstance(context,()=>ext.AddCustomFwdProfile(name, route),xmlNode,owner);
                     }

@@ -51,7 +51,7 @@ namespace SOLLAVEX.Configuration
             }
             else if (Boolean.TryParse(parentNode?.Element("EnableSRTP")?.Value, out var stb))
             {
-                mode = stb ? SRTPModeType.Enabled : SRTPModeType.Disabled;
+                mode = stb ? SRTPModeType.SRTPEnabled : SRTPModeType.SRTPDisabled;
                     switch (o)
                     {
                         case Gateway gw:

@@ -6,5 +6,10 @@ namespace SOLLAVEX.Configuration;
 public enum ParameterType
 {
     String = 0,
-    Int32 = 1
+    Int32 = 1,
+
+    // The direction of a gateway parameter binding.
+    Inc = (int)GatewayParameterLinkType.GWPAR_LINK_INBOUND,
+    Out = (int)GatewayParameterLinkType.GWPAR_LINK_OUTBOUND,
+    Source = (int)GatewayParameterLinkType.GWPAR_LINK_SOURCE_ID
 }

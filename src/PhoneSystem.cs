@@ -26,6 +26,17 @@ namespace SOLLAVEX.Configuration
 
         internal static readonly PSLogger Logger = new PSLogger();
 
+        public event NotificationEventHandler Inserted;
+        public event NotificationEventHandler Updated;
+        public event NotificationEventHandler Deleted;
+
+        /// <summary>
+        /// The wrapper class that a native notification names, e.g. "Wextension"; null when no
+        /// wrapper has that name.
+        /// </summary>
+        internal static Type WrapperType(string entityName) =>
+            entityName == null ? null : typeof(Wbase).Assembly.GetType(typeof(Wbase).Namespace + "." + entityName);
+
         public enum DropRingingAction : uint
         {
             Terminate = 0,
@@ -45,7 +56,7 @@ namespace SOLLAVEX.Configuration
             internal void Trace(string format, params object[] args) => Write("Trace", format, args);
             internal void Info(string format, params object[] args) => Write("Info", format, args);
             internal void Error(string format, params object[] args) => Write("Error", format, args);
-            internal void Exception(Exception ex) => Write("Error", "{0}", ex);
+            internal void Exception(Exception ex) => Write("Error", "{0}", new object[] { ex });
 
             private static void Write(string level, string format, object[] args)
             {
@@ -177,6 +188,14 @@ namespace SOLLAVEX.Configuration
                 internal bool ReloadFromBatch<T>(WbaseT<T> obj) where T : WbaseT<T>, new()
                 {
                     return obj.reload_from_batch(result_);
+                }
+
+                /// <summary>
+                /// Reloads every live wrapper of type T that the batch touched.
+                /// </summary>
+                internal bool ReloadAllInBatch<T>() where T : WbaseT<T>, new()
+                {
+                    return WbaseT<T>.reload_batch(result_);
                 }
 
                 public void Dispose()

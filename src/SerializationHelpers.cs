@@ -426,7 +426,7 @@ public static class SerializationExtension
         }
         return theObject;
     }
-    internal static IOMSnapshot CreateAdjustedInstance<T>(this Context context, Func<T> creator, XElement objectNode, IOMSnapshot theOwner, PropertyInfo ownerProperty, Action<T> undo = null) where T : class, IOMSnapshot
+    internal static IOMSnapshot CreateAdjustedInstance<T>(this Context context, Func<T> creator, XElement objectNode, IOMSnapshot theOwner, PropertyInfo ownerProperty = null, Action<T> undo = null) where T : class, IOMSnapshot
     {
         var res = creator();
         // The count is remembered so that repeat entries added by a rejected object can be removed

@@ -16,7 +16,7 @@ namespace SOLLAVEX.Configuration
             return h != 0 && b.GetHashCode() == h;
         }
 
-        public static DateTime StringToDateTime(string str)
+        public static DateTime StringToDateTime(this string str)
         {
             DateTime dt = new DateTime(0, DateTimeKind.Utc);
             if (string.IsNullOrEmpty(str))
@@ -39,9 +39,18 @@ namespace SOLLAVEX.Configuration
             return dt;
         }
 
-        public static string DateTimeToString(DateTime dt)
+        public static string DateTimeToString(this DateTime dt)
         {
             return dt.ToString("yyyy-MM-dd HH\\:mm\\:ss");
         }
+
+        /// <summary>
+        /// The wrapper behind a tenant or group of this library.
+        /// </summary>
+        internal static Interop.Wtenant AsInterop(this Tenant tenant) => (Interop.Wtenant)tenant;
+
+        internal static Interop.Wgrp AsInterop(this Group group) => (Interop.Wgrp)group;
+
+        internal static Interop.Wgrp AsWrapper(this IOMSnapshot group) => (Interop.Wgrp)group;
     }
 }

@@ -47,7 +47,7 @@ namespace SOLLAVEX.Configuration.Interop
             }
         }
 
-        internal void InitWith(T value)
+        internal void InitWith<U>(U value) where U : T
         {
             value_ = value;
             IsValueCreated = true;
@@ -95,7 +95,7 @@ namespace SOLLAVEX.Configuration.Interop
         private readonly Func<T> getter_;
         private readonly Action<T> setter_;
 
-        internal LazyExStandalone(Func<T> getter, Action<T> setter)
+        internal LazyExStandalone(Func<T> getter, Action<T> setter = null)
         {
             getter_ = getter;
             setter_ = setter;

@@ -139,6 +139,23 @@ namespace SOLLAVEX.Configuration.Interop
   {
     private const string Native = "tcxpscom_native";
 
+    /// <summary>
+    /// The native list that a callback hands over; valid while the callback runs.
+    /// </summary>
+    private IntPtr handle_;
+
+    internal IntPtr HandleValue => handle_;
+
+    internal int GetInt32(string name) => (int)get_paramlist_int32(handle_, name);
+
+    internal string GetString(string name) => get_paramlist_string(handle_, name).fromUTF8();
+
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    private static extern uint get_paramlist_int32(IntPtr obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name);
+
+    [DllImport(Native, CallingConvention = CallingConvention.Cdecl)]
+    private static extern IntPtr get_paramlist_string(IntPtr obj, [MarshalAs(UnmanagedType.LPUTF8Str)] string name);
+
     internal class TParamListSafeHandle : WbaseT<TParamListHolder>.TWbaseSafeHandle
     {
       private TParamListSafeHandle() : base() { }

@@ -251,7 +251,7 @@ internal Wcodec2gateway[] list_codec2gateway_fkidgateway
       /// </summary>
       private Wcodec2gateway[] _list_codec2gateway_fkidgateway__initor()
       {
-        return CreateFromIntPtrArray(this._list_codec2gateway_fkidgateway__reader,
+        return WbaseT<Wcodec2gateway>.CreateFromIntPtrArray(this._list_codec2gateway_fkidgateway__reader,
           delegate(Wcodec2gateway x) { x._fkidgateway.InitWith(this); }
         );
       }
@@ -307,7 +307,7 @@ internal Wexternalline[] list_externalline_fkidgateway
       /// </summary>
       private Wexternalline[] _list_externalline_fkidgateway__initor()
       {
-        return CreateFromIntPtrArray(this._list_externalline_fkidgateway__reader,
+        return WbaseT<Wexternalline>.CreateFromIntPtrArray(this._list_externalline_fkidgateway__reader,
           delegate(Wexternalline x) { x._fkidgateway.InitWith(this); }
         );
       }
@@ -351,7 +351,7 @@ internal Wgatewaytplvalue[] list_gatewaytplvalue_fkidgateway
       /// </summary>
       private Wgatewaytplvalue[] _list_gatewaytplvalue_fkidgateway__initor()
       {
-        return CreateFromIntPtrArray(this._list_gatewaytplvalue_fkidgateway__reader,
+        return WbaseT<Wgatewaytplvalue>.CreateFromIntPtrArray(this._list_gatewaytplvalue_fkidgateway__reader,
           delegate(Wgatewaytplvalue x) { x._fkidgateway.InitWith(this); }
         );
       }
@@ -398,7 +398,7 @@ internal Wgwpar2gateway[] list_gwpar2gateway_fkidgateway
       /// </summary>
       private Wgwpar2gateway[] _list_gwpar2gateway_fkidgateway__initor()
       {
-        return CreateFromIntPtrArray(this._list_gwpar2gateway_fkidgateway__reader,
+        return WbaseT<Wgwpar2gateway>.CreateFromIntPtrArray(this._list_gwpar2gateway_fkidgateway__reader,
           delegate(Wgwpar2gateway x) { x._fkidgateway.InitWith(this); }
         );
       }
@@ -440,7 +440,7 @@ internal Wprovider[] list_provider_fkidgateway
       /// </summary>
       private Wprovider[] _list_provider_fkidgateway__initor()
       {
-        return CreateFromIntPtrArray(this._list_provider_fkidgateway__reader,
+        return WbaseT<Wprovider>.CreateFromIntPtrArray(this._list_provider_fkidgateway__reader,
           delegate(Wprovider x) { x._fkidgateway.InitWith(this); }
         );
       }
@@ -496,7 +496,7 @@ internal Wprovider[] list_provider_fkidgateway
     /// </summary>
     internal static Wgateway[] get_by_callednumberin(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_callednumberin (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_callednumberin (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -535,7 +535,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_calleridin(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_calleridin (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_calleridin (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -572,7 +572,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_destnumberin(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_destnumberin (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_destnumberin (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -613,7 +613,7 @@ internal Wprovider[] list_provider_fkidgateway
     /// </summary>
     internal static Wgateway[] get_by_destnumberin_reqlineuri(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_destnumberin_reqlineuri (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_destnumberin_reqlineuri (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -651,7 +651,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_destnumberin_rpid_called(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_destnumberin_rpid_called (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_destnumberin_rpid_called (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -688,7 +688,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_destnumberin_to(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_destnumberin_to (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_destnumberin_to (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -728,7 +728,7 @@ internal Wprovider[] list_provider_fkidgateway
     /// </summary>
     internal static Wgateway[] get_by_gatewaytype(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_gatewaytype (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_gatewaytype (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -771,7 +771,7 @@ internal Wprovider[] list_provider_fkidgateway
     /// </summary>
     internal static Wgateway[] get_by_host(string data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_host (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_host (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -808,7 +808,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_invitewithreplace(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_invitewithreplace (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_invitewithreplace (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -842,7 +842,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_ipincontactreg(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_ipincontactreg (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_ipincontactreg (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -880,7 +880,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_isbindtoms(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_isbindtoms (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_isbindtoms (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -914,7 +914,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_isinternal(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_isinternal (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_isinternal (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -948,7 +948,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_issupportlineselection(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_issupportlineselection (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_issupportlineselection (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -982,7 +982,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_issupportreinvite(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_issupportreinvite (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_issupportreinvite (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1016,7 +1016,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_issupportreplaces(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_issupportreplaces (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_issupportreplaces (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1050,7 +1050,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_lineidin(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_lineidin (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_lineidin (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1084,7 +1084,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_linetype(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_linetype (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_linetype (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1121,7 +1121,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_mathstrategy(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_mathstrategy (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_mathstrategy (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1155,7 +1155,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_maxlines(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_maxlines (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_maxlines (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1192,7 +1192,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_model(string data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_model (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_model (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1233,7 +1233,7 @@ internal Wprovider[] list_provider_fkidgateway
     /// </summary>
     internal static Wgateway[] get_by_name(string data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_name (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_name (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1270,7 +1270,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_outcid(string data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_outcid (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_outcid (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1308,7 +1308,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_port(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_port (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_port (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1342,7 +1342,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_requireauthfor(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_requireauthfor (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_requireauthfor (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1376,7 +1376,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_specregip(string data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_specregip (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_specregip (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1410,7 +1410,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_toneset(string data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_toneset (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_toneset (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1449,7 +1449,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_use_srtp(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_use_srtp (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_use_srtp (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1483,7 +1483,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_usecontactfield(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_usecontactfield (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_usecontactfield (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1517,7 +1517,7 @@ internal Wprovider[] list_provider_fkidgateway
 
     internal static Wgateway[] get_by_useipincontact(int data)
     {
-      return CreateFromIntPtrArray((sz) => get_Wgateway_by_useipincontact (data, out sz));
+      return CreateFromIntPtrArray((out sz) => get_Wgateway_by_useipincontact (data, out sz));
     }
 
     [DllImport("tcxpscom_native", CallingConvention = CallingConvention.Cdecl)]
@@ -1633,7 +1633,7 @@ internal Wprovider[] list_provider_fkidgateway
     /// </summary>
     internal static Wgateway CreateNew()
     {
-      return new Wgateway( (PhoneSystem.ParamListHolder)null );
+      return new Wgateway( (ParamListHolder)null );
     }
 
     /// <summary>
@@ -1741,7 +1741,7 @@ internal Wprovider[] list_provider_fkidgateway
     /// </summary>
     private Wgatewaytplvalue BuildWgatewaytplvalue(string key, string value)
     {
-       return new Wgatewaytplvalue((PhoneSystem.ParamListHolder)null) 
+       return new Wgatewaytplvalue((ParamListHolder)null) 
        { 
           fkidgateway = this,
           varname = key,

@@ -104,7 +104,7 @@ namespace SOLLAVEX.Configuration.Interop {
     /// A null extension is sent as ID 0, so get_by_fkidconferenceplaceextension(null) queries ID 0.
     /// The lambda lets CreateFromIntPtrArray receive the count the native call writes into sz.
     /// </summary>
-    internal static Wconferenceplaceproperties[]? get_by_fkidconferenceplaceextension(Wconferenceplaceextension data) { return CreateFromIntPtrArray(sz => get_Wconferenceplaceproperties_by_fkidconferenceplaceextension(data?.ID ?? 0, out sz)); }
+    internal static Wconferenceplaceproperties[]? get_by_fkidconferenceplaceextension(Wconferenceplaceextension data) { return CreateFromIntPtrArray((out sz) => get_Wconferenceplaceproperties_by_fkidconferenceplaceextension(data?.ID ?? 0, out sz)); }
     internal string propname 
     { 
       get 
@@ -136,7 +136,7 @@ namespace SOLLAVEX.Configuration.Interop {
     /// Returns every match as an array built by CreateFromIntPtrArray, whereas create_by_propname
     /// yields one object.
     /// </summary>
-    internal static Wconferenceplaceproperties[]? get_by_propname(string data) { return CreateFromIntPtrArray(sz => get_Wconferenceplaceproperties_by_propname(data, out sz)); }
+    internal static Wconferenceplaceproperties[]? get_by_propname(string data) { return CreateFromIntPtrArray((out sz) => get_Wconferenceplaceproperties_by_propname(data, out sz)); }
     internal string propvalue 
     { 
       get 
@@ -163,7 +163,7 @@ namespace SOLLAVEX.Configuration.Interop {
     /// <summary>
     /// Array counterpart of create_by_propvalue, built from the native pointer and count.
     /// </summary>
-    internal static Wconferenceplaceproperties[]? get_by_propvalue(string data) { return CreateFromIntPtrArray(sz => get_Wconferenceplaceproperties_by_propvalue(data, out sz)); }
+    internal static Wconferenceplaceproperties[]? get_by_propvalue(string data) { return CreateFromIntPtrArray((out sz) => get_Wconferenceplaceproperties_by_propvalue(data, out sz)); }
 
     /// <summary>
     /// Fetches the link from native code. An invalid handle is passed to remove_active and becomes

@@ -389,6 +389,8 @@ namespace SOLLAVEX.Configuration.Interop
         {
         }
 
+        private bool recursion_protect;
+
         internal override void save()
         {
             try

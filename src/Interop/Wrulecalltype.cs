@@ -65,7 +65,7 @@ namespace SOLLAVEX.Configuration.Interop
             get
             {
                 int sz;
-                return WbaseT<Wrulecalltype>.StringTOUTFExtention.fromUTF8(get_Wrulecalltype_description(Ptr, out sz), sz);
+                return StringTOUTFExtention.fromUTF8(get_Wrulecalltype_description(Ptr, out sz), sz);
             }
             set
             {

@@ -178,7 +178,7 @@ namespace SOLLAVEX.Configuration.Interop
 				var res = Wcalendar.create_by_dummy(-1);
 				if (res == null)
 				{
-					res = new Wcalendar(null);
+					res = new Wcalendar((ParamListHolder)null);
 					res.dummy = -1;
 					res.fkidrulehours = (Wrulehours)PhoneSystem.CoreRoot.GetRuleHourTypeByType(RuleHoursType.SpecificHours);
 					res.HolidaysActivity = HolidaysHandling.Inactive;
@@ -334,13 +334,13 @@ namespace SOLLAVEX.Configuration.Interop
 		{
 			// An unsaved, empty group is used as the key, so only holidays with an empty group
 			// link are returned; the group is disposed after the query.
-			using (Wgrp emptyGrp = new Wgrp(null))
+			using (Wgrp emptyGrp = new Wgrp((ParamListHolder)null))
 				return Wholiday.get_by_fkidgrp(emptyGrp);
 		}
 
 		public bool IsHoliday(DateTimeOffset now)
 		{
-			using (Wgrp emptyGrp = new Wgrp(null))
+			using (Wgrp emptyGrp = new Wgrp((ParamListHolder)null))
 				using (var holidays = Wholiday.get_by_fkidgrp(emptyGrp).GetDisposer())
 				{
 					foreach (Wholiday holiday in holidays)
@@ -899,7 +899,7 @@ namespace SOLLAVEX.Configuration.Interop
 		public InboundCallerIDBlockEntry CreateInboundCallerIDBlockEntry(string callerid, string description)
 		{
 			// Returns an unsaved record that is not attached to any batch.
-			return new Winboundcalleridblock(null) { callerid = callerid, description = description };
+			return new Winboundcalleridblock((ParamListHolder)null) { callerid = callerid, description = description };
 		}
 
 		/// <summary>

@@ -35,7 +35,7 @@ namespace SOLLAVEX.PBXAPI
 		//----------------------------------------------------------------------------
 		// Call control request/response/notify infrastructure
 		//----------------------------------------------------------------------------
-		private enum CallManagerSlots
+		internal enum CallManagerSlots
 		{
 			SLOT_CA_MAKE_CALL = 1879048197,
 			SLOT_CA_TRANSFER_CALL = 1879048198,
@@ -367,7 +367,7 @@ namespace SOLLAVEX.PBXAPI
 		/// a callback reports a final result, either a response that expects no notification or a
 		/// later notification.
 		/// </summary>
-		private static System.Threading.Tasks.Task<CallControlResult> CallToPBXAsync(CallManagerSlots CA_SLOT, RPCParameters data, String useNotificationWithPrefix = null)
+		internal static System.Threading.Tasks.Task<CallControlResult> CallToPBXAsync(CallManagerSlots CA_SLOT, RPCParameters data, String useNotificationWithPrefix = null)
 		{
 			var transactionID = $"{PhoneSystem.ApplicationName}.{useNotificationWithPrefix ?? null}.{Interlocked.Increment(ref transactioninteger)}";
 			PhoneSystem.Logger.Trace($"Starting {CA_SLOT}.{transactionID}");

@@ -15,6 +15,11 @@ namespace SOLLAVEX.PBXAPI
         {
         }
 
+        internal OperationFailed(CallControlResult result) : base(result?.ReasonText)
+        {
+            TheResult = result;
+        }
+
         public CallControlResult TheResult { get; init; }
 
         public override string ToString()

@@ -1,0 +1,14 @@
+using System;
+
+namespace SOLLAVEX.Configuration;
+
+public interface Extension : DN, IOMStorable, IEquatable<object>, ICalendarHolder, IDisposable, IEquatable<DN>
+{
+    string FirstName { get; set; }
+    string LastName { get; set; }
+    FwdProfile[] FwdProfiles { get; set; }
+    SRTPModeType SRTPMode { get; set; }
+
+    FwdProfile AddCustomFwdProfile(string name, RoutingType type);
+    ExtensionRule CreateForwardingRule();
+}
