@@ -5,6 +5,7 @@ namespace SOLLAVEX.Configuration;
 /// <summary>
 /// One leg of a call as the call manager reports it.
 /// </summary>
+[OMActiveConnectionInterface]
 public interface ActiveConnection : IOMSnapshot, IDisposable
 {
     int CallID { get; }

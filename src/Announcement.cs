@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMAnnouncementInterface]
 public interface Announcement : IOMSnapshot, IDisposable
 {
     String Name { get; set; }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMAudioFeedInterface]
 public interface AudioFeed : IOMSnapshot, IDisposable
 {
     bool AutoGain { get; set; }

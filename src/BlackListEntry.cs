@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMBlackListEntryInterface]
 public interface BlackListEntry : IOMSnapshot, IDisposable
 {
     String AddedBy { get; set; }

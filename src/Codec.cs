@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMCodecInterface]
 public interface Codec : IOMSnapshot, IDisposable
 {
     Gateway[] Gateways { get; }

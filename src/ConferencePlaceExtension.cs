@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMConferencePlaceExtensionInterface]
 public interface ConferencePlaceExtension : DN, IOMStorable, IEquatable<object>, ICalendarHolder, IDisposable, IEquatable<DN>
 {
     bool IsGateway { get; set; }

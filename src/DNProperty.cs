@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMDNPropertyInterface]
 public interface DNProperty : IOMSnapshot, IDisposable
 {
     string Description { get; set; }

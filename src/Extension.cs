@@ -2,6 +2,7 @@ using System;
 
 namespace SOLLAVEX.Configuration;
 
+[OMExtensionInterface]
 public interface Extension : DN, IOMStorable, IEquatable<object>, ICalendarHolder, IDisposable, IEquatable<DN>
 {
     string FirstName { get; set; }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMExtensionRuleInterface]
 public interface ExtensionRule : IOMSnapshot, ICalendarHolder, IDisposable
 {
     RuleConditionGroup Conditions { get; }

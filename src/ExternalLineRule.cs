@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMExternalLineRuleInterface]
 public interface ExternalLineRule : IOMSnapshot, ICalendarHolder, IDisposable
 {
     RuleConditionGroup Conditions { get; }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMFwdProfileInterface]
 public interface FwdProfile : IOMSnapshot, IDisposable
 {
     AvailableRouting AvailableRoute { get; }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
+[OMGatewayInterface]
 public interface Gateway : IOMSnapshot, IDisposable
 {
     Codec[] Codecs { get; set; }

@@ -6,6 +6,7 @@ namespace SOLLAVEX.Configuration;
 /// Links one DN to one group with a role tag; rights come from that role plus the member's own
 /// overrides.
 /// </summary>
+[OMGroupMemeberInterface]
 public interface GroupMember : IOMSnapshot, IDisposable
 {
     [NullOMSerialization]

@@ -78,6 +78,7 @@ namespace SOLLAVEX.Configuration
 
             private readonly ParamListHolderPtr list_ = new ParamListHolderPtr();
             private readonly List<Wbase> queued_ = new List<Wbase>();
+            private readonly HashSet<Wbase> entered_ = new HashSet<Wbase>(ReferenceEqualityComparer.Instance);
 
             internal WBatchUpdater(string name)
             {
@@ -87,6 +88,12 @@ namespace SOLLAVEX.Configuration
             public string Name { get; }
 
             public bool IsEmpty => queued_.Count == 0;
+
+            /// <summary>
+            /// False when the object is already part of this batch, so that objects which queue
+            /// each other (a DN and its extension) are queued once.
+            /// </summary>
+            internal bool Enter(Wbase obj) => entered_.Add(obj);
 
             internal void Upsert(Wbase obj)
             {
@@ -140,6 +147,7 @@ namespace SOLLAVEX.Configuration
             {
                 var result = new WBatchResult(Name, commit_batch(list_.NativePtr, Name));
                 queued_.Clear();
+                entered_.Clear();
                 return result;
             }
 

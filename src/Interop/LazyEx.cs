@@ -1,14 +1,15 @@
 /*
  * Lazily read values of a wrapper: the first read asks the initializer (native code) and caches
  * the result; an assigned value stays cached and marked changed until a saver writes it back.
- * LazyExStandalone holds its own getter and setter.
+ * LazyEx is a value type: a wrapper's slots are usable without being created, and a slot handed
+ * to a helper method is a copy. LazyExStandalone holds its own getter and setter.
  */
 using System;
 using System.Collections;
 
 namespace SOLLAVEX.Configuration.Interop
 {
-    internal class LazyEx<T>
+    internal struct LazyEx<T>
     {
         internal delegate T Initializer();
         internal delegate void Saver(T value);
@@ -91,7 +92,7 @@ namespace SOLLAVEX.Configuration.Interop
 
     internal class LazyExStandalone<T>
     {
-        private readonly LazyEx<T> lazy_ = new LazyEx<T>();
+        private LazyEx<T> lazy_;
         private readonly Func<T> getter_;
         private readonly Action<T> setter_;
 

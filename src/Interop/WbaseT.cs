@@ -261,16 +261,23 @@ namespace SOLLAVEX.Configuration.Interop
 
         internal override void apply_changes(PhoneSystem.WBatchUpdater update)
         {
-
+            if (!update.Enter(this))
+                return;
+            before_batch_upsert(update);
             // Queues the owner first, then its pending deletes, then its attachments.
             update.Upsert(this);
             apply_todelete(update);
             apply_attached(update);
+            after_batch_upsert(update);
         }
 
         internal override void apply_delete(PhoneSystem.WBatchUpdater update)
         {
+            if (!update.Enter(this))
+                return;
+            before_batch_delete(update);
             update.Delete(this);
+            after_batch_delete(update);
         }
         internal override bool save_batch(WbaseSafeHandle list)
         {

@@ -156,7 +156,7 @@ namespace SOLLAVEX.Configuration.Interop
 		internal static Wdngrp[] get_by_fkiddn(Wdn data)
 		{
 			// A null Wdn sends ID 0 to the native lookup instead of throwing.
-			return CreateFromIntPtrArray((out int sz) => { return get_Wdngrp_by_fkiddn(((Wbase)data)?.ID ?? 0, out sz); });
+			return CreateFromIntPtrArray((out int sz) => { return get_Wdngrp_by_fkiddn(data?.ID ?? 0, out sz); });
 		}
 
 		internal Wgrp fkidgrp
@@ -174,7 +174,7 @@ namespace SOLLAVEX.Configuration.Interop
 		internal static Wdngrp[] get_by_fkidgrp(Wgrp data)
 		{
 			// A null Wgrp sends ID 0 to the native lookup instead of throwing.
-			return CreateFromIntPtrArray((out int sz) => { return get_Wdngrp_by_fkidgrp(((Wbase)data)?.ID ?? 0, out sz); });
+			return CreateFromIntPtrArray((out int sz) => { return get_Wdngrp_by_fkidgrp(data?.ID ?? 0, out sz); });
 		}
 
 		internal Int32 primarygroup
