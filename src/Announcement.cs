@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SOLLAVEX.Configuration;
 
 [OMAnnouncementInterface]
-public interface Announcement : IOMSnapshot, IDisposable
+public interface Announcement : IOMStorable, IDisposable
 {
     String Name { get; set; }
     String Source { get; set; }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SOLLAVEX.Configuration;
 
 [OMAudioFeedInterface]
-public interface AudioFeed : IOMSnapshot, IDisposable
+public interface AudioFeed : IOMStorable, IDisposable
 {
     bool AutoGain { get; set; }
     int MaxAnnouncementPause { get; set; }

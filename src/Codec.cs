@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SOLLAVEX.Configuration;
 
 [OMCodecInterface]
-public interface Codec : IOMSnapshot, IDisposable
+public interface Codec : IOMStorable, IDisposable
 {
     Gateway[] Gateways { get; }
     string Name { get; set; }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SOLLAVEX.Configuration;
 
 [OMGatewayInterface]
-public interface Gateway : IOMSnapshot, IDisposable
+public interface Gateway : IOMStorable, IDisposable
 {
     Codec[] Codecs { get; set; }
     bool DeliverAudio { get; set; }

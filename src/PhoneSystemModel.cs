@@ -227,7 +227,7 @@ namespace SOLLAVEX.Configuration
         public SpecialMenu[] GetSpecialMenus() => GetAll<SpecialMenu>();
         public OutboundRule[] GetOutboundRules() => GetAll<OutboundRule>();
         public PhoneBookEntry[] GetPhoneBook() => GetAll<PhoneBookEntry>();
-        public IEnumerable<PhoneModel> GetPhoneModels() => GetAll<PhoneModel>();
+        public IEnumerable<PhoneModel> GetPhoneModels() => Wphonedevice.All;
         public PromptSet[] GetPromptSets() => GetAll<PromptSet>();
         public Gateway[] GetGateways() => Wgateway.All.Select(Wgateway.BuildEntity).ToArray();
         public Gateway[] GetPSTNs() => GetGateways().Where(x => x.Type != GatewayType.Provider).ToArray();
@@ -258,10 +258,10 @@ namespace SOLLAVEX.Configuration
                 .SelectMany(x => x.GetIPProperties().UnicastAddresses)
                 .Select(x => x.Address.ToString()).ToArray();
 
-        public Announcement CreateAnnouncement() => new Wannouncement();
-        public AudioFeed CreateAudioFeed() => new Waudiofeed();
-        public BlackListEntry CreateBlackListEntry() => new Wblacklist();
-        public Codec CreateCodec() => new Wcodec();
+        public Announcement CreateAnnouncement() => new Wannouncement((ParamListHolder)null);
+        public AudioFeed CreateAudioFeed() => new Waudiofeed((ParamListHolder)null);
+        public BlackListEntry CreateBlackListEntry() => new Wblacklist((ParamListHolder)null);
+        public Codec CreateCodec() => new Wcodec((ParamListHolder)null);
         public Gateway CreateGateway() => Wgateway.CreateNew();
         public VoipProvider CreateVoipProvider() => Wprovider.CreateNew();
         public PhoneModel CreatePhoneModel() => Wphonedevice.CreateNew();

@@ -315,9 +315,10 @@ const char* rt_get_str(void* h, const char* field, int32_t* sz)
     auto it = o->f.find(field);
     if (it == o->f.end())
     {
+        // A field never set reads as an empty string, as the core's columns do.
         if (sz)
             *sz = 0;
-        return nullptr;
+        return "";
     }
     auto& s = o->scratch[field];
     s = asStr(it->second);

@@ -10,7 +10,7 @@ here = os.path.dirname(os.path.abspath(__file__))
 excluded = set(re.findall(r'Compile Remove="([^"]+)"', open(os.path.join(src, 'Excluded.props')).read()))
 manual = set(re.findall(r'^[\w\*\s]+?\b(\w+)\(', open(os.path.join(here, 'core.cpp')).read(), re.M))
 
-decl = re.compile(r'\[(?:global::System\.Runtime\.InteropServices\.)?DllImport\(([^\]]*)\)\]\s*((?:\[[^\]]*\]\s*)*)'
+decl = re.compile(r'\[(?:(?:global::)?System\.Runtime\.InteropServices\.)?DllImport\s*\(([^\]]*)\)\]\s*((?:\[[^\]]*\]\s*)*)'
                   r'[^;{}]*?\bextern\s+(?:static\s+)?([\w.:<>\[\]]+)\s+(\w+)\s*\(([^;]*?)\)\s*;', re.S)
 imports = {}
 for root, dirs, files in os.walk(src):
