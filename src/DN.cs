@@ -16,33 +16,48 @@ public interface DN : IOMStorable, IOMRemovable, IOMSnapshot, IEquatable<object>
     string AddressNumberOrData7 { get; set; }
     string AddressNumberOrData8 { get; set; }
     string AddressNumberOrData9 { get; set; }
+    [DestinationSerializer("Destination")]
     DestinationStruct BreakTimeRoute { get; set; }
     string BreakTimeRoutePrompt { get; set; }
     bool BreakTimeRoutePromptEnabled { get; set; }
     string ContactImage { get; set; }
     bool DialCodePrefix { get; set; }
+    [NullOMSerialization]
     GroupMember[] GroupMembership { get; set; }
+    [NullOMSerialization]
     Group[] Groups { get; set; }
+    [NullOMSerialization]
     ExternalLineRule[] HolidayInboundReferences { get; }
+    [DestinationSerializer("Destination")]
     DestinationStruct HolidaysRoute { get; set; }
     string HolidaysRoutePrompt { get; set; }
     bool HolidaysRoutePromptEnabled { get; set; }
+    [NullOMSerialization]
     ExternalLineRule[] InOfficeInboundReferences { get; }
+    [NullOMSerialization]
     bool IsRegistered { get; }
     string Number { get; set; }
+    [DestinationSerializer("Destination")]
     DestinationStruct OfficeHoursRoute { get; set; }
     string OfficeHoursRoutePrompt { get; set; }
     bool OfficeHoursRoutePromptEnabled { get; set; }
+    [DestinationSerializer("Destination")]
     DestinationStruct OutOfOfficeHoursRoute { get; set; }
     string OutOfOfficeHoursRoutePrompt { get; set; }
     bool OutOfOfficeHoursRoutePromptEnabled { get; set; }
+    [NullOMSerialization]
     ExternalLineRule[] OutOfOfficeInboundReferences { get; }
+    [NullOMSerialization]
     PhoneBookEntry[] PhoneBookEntries { get; }
+    [DNPropertiesSerializer]
     DNProperty[] Properties { get; }
+    [NullOMSerialization]
     QueueAgent[] QueueMembership { get; }
     bool RemovePrefixOnDelivery { get; set; }
     string SendTo { get; set; }
+    [NullOMSerialization]
     bool SystemDN { get; }
+    [NullOMSerialization]
     VMBInformation VoiceMailBox { get; set; }
 
     PhoneBookEntry CreatePhoneBookEntry();

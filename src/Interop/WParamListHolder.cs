@@ -37,6 +37,9 @@ namespace SOLLAVEX.Configuration.Interop
       _release_ptr_array = ParamListHolder.ReleaseArray_WParamListHolder_all;
       _get_ID = get_WParamListHolder_ID;
       _concrete_safe_handle = (nint x) => new ParamListHolder.TParamListSafeHandle(x);
+      // ClassName and IdField are set by T's static constructor, which a call through this base
+      // (WParamListHolder<T>.SelectBy) would not run.
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
     }
 
     /// <summary>

@@ -1028,7 +1028,7 @@ namespace SOLLAVEX.Configuration.Interop
             update.Delete(PhoneBookEntries.Cast<Wphonebook>().ToArray());
         }
                  
-        public bool Equals(DN other) => ((INativeDN)this).fkiddn.Equals(((INativeDN)other)?.fkiddn);
+        public bool Equals(DN other) => ((INativeDN)this).fkiddn.Equals((object)((INativeDN)other)?.fkiddn);
 
         internal static Wdn CreateNew(string number)
         {

@@ -43,8 +43,9 @@ H& O(void* h) { return static_cast<Box*>(h)->obj; }
 
 void* box(const H& o) { return o ? new Box{o} : nullptr; }
 
-std::string upper(std::string s)
+std::string upper(const char* text)
 {
+    std::string s = text ? text : "";
     std::transform(s.begin(), s.end(), s.begin(), [](unsigned char c) { return (char)std::toupper(c); });
     return s;
 }
@@ -245,11 +246,20 @@ void** rt_children(void* h, const char* childcls, const char* field, int32_t* sz
     return toArray(select(childcls, [&](Record& r) { return r.count(field) && asInt(r[field]) == id; }), sz);
 }
 
-void rt_set_children(void* h, void** data, int32_t n, const char* field)
+// The new children of an object: they point at it now and are saved with it; the children it
+// had before and that the list leaves out are deleted then.
+void rt_set_children(void* h, void** data, int32_t n, const char* childcls, const char* field)
 {
+    std::lock_guard<std::recursive_mutex> g(mu);
+    std::vector<H> children;
     for (int32_t i = 0; i < n; ++i)
         if (data[i])
+        {
             rt_set_ref(data[i], field, h);
+            children.push_back(O(data[i]));
+        }
+    std::string cls = childcls ? childcls : children.empty() ? "" : children.front()->cls;
+    O(h)->lists[field] = {cls, children};
 }
 
 void rt_release_array(void* arr) { std::free(arr); }
@@ -520,6 +530,15 @@ void* commit_batch(void* list, const char* name)
     std::unique_lock<std::recursive_mutex> lock(mu);
     auto ops = std::move(batches[O(list).get()]);
     batches.erase(O(list).get());
+    std::set<Obj*> queued;
+    for (auto& op : ops)
+        queued.insert(op.obj.get());
+    for (size_t k = 0; k < ops.size(); ++k)
+        if (!ops[k].del)
+            for (auto& l : ops[k].obj->lists)
+                for (auto& c : l.second.second)
+                    if (queued.insert(c.get()).second)
+                        ops.push_back({false, c, c->cls});
     auto result = newList();
     auto& ids = batchIds[result.get()];
     int counts[3] = {0, 0, 0};
@@ -537,6 +556,28 @@ void* commit_batch(void* list, const char* name)
             counts[Deleted] += erase(op.obj, op.cls);
         else
             counts[upsert(op.obj, op.cls)]++;
+    }
+    for (auto& op : ops)
+    {
+        if (op.del)
+            continue;
+        for (auto& l : op.obj->lists)
+        {
+            std::set<int> kept;
+            for (auto& c : l.second.second)
+                kept.insert(c->id);
+            std::vector<int> gone;
+            for (auto& r : store[l.second.first])
+                if (asInt(r.second[l.first]) == op.obj->id && !kept.count(r.first))
+                    gone.push_back(r.first);
+            for (int id : gone)
+            {
+                store[l.second.first].erase(id);
+                notifyLater(l.second.first, id, Deleted);
+                counts[Deleted]++;
+            }
+        }
+        op.obj->lists.clear();
     }
     ++commits;
     Value text;

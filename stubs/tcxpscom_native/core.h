@@ -27,6 +27,8 @@ struct Obj
     std::string idField;      // parameter lists keep their ID in a field too
     std::map<std::string, Value> f;
     std::map<std::string, std::string> scratch;
+    // Child lists set on this object (by the children's reference field): saved with it.
+    std::map<std::string, std::pair<std::string, std::vector<H>>> lists;
 };
 
 struct PLH { void* h; };       // the library's ParamListHolder, marshalled by pointer
@@ -40,7 +42,7 @@ void** rt_all(const char* cls, int32_t* sz);
 void** rt_select_int(const char* cls, const char* field, int64_t v, int32_t* sz);
 void** rt_select_str(const char* cls, const char* field, const char* v, int32_t* sz);
 void** rt_children(void* h, const char* childcls, const char* field, int32_t* sz);
-void rt_set_children(void* h, void** data, int32_t n, const char* field);
+void rt_set_children(void* h, void** data, int32_t n, const char* childcls, const char* field);
 void rt_release_array(void* arr);
 void rt_destruct(void* h);
 int32_t rt_id(void* h);

@@ -119,7 +119,7 @@ for name, (ret, params) in sorted(imports.items()):
             body = f'return rt_children(a0, "{c}", "{f}", a1);' if c else 'return *a1 = 0, nullptr;'
         elif field.startswith('list_') and op == 'set':
             c, f = child(field[5:])
-            body = f'rt_set_children(a0, a1, a2, "{f}");' if c else ''
+            body = f'rt_set_children(a0, a1, a2, "{c}", "{f}");'
         elif op == 'get':
             if rk == 'handle':
                 body = f'return rt_get_ref(a0, "{field}");'
@@ -131,7 +131,7 @@ for name, (ret, params) in sorted(imports.items()):
             v = kinds[1]
             body = {'str': f'rt_set_str(a0, "{field}", a1);', 'int': f'rt_set_int(a0, "{field}", a1);',
                     'long': f'rt_set_int(a0, "{field}", a1);', 'handle': f'rt_set_ref(a0, "{field}", a1);',
-                    'ptr': f'rt_set_ref(a0, "{field}", a1);', 'array': f'rt_set_children(a0, a1, a2, "{field}");'}[v]
+                    'ptr': f'rt_set_ref(a0, "{field}", a1);', 'array': f'rt_set_children(a0, a1, a2, nullptr, "{field}");'}[v]
     if body is None:
         sys.exit(f'gen_exports.py: no rule for {name}({params})')
     if rk == 'handle':
