@@ -246,8 +246,8 @@ void** rt_children(void* h, const char* childcls, const char* field, int32_t* sz
     return toArray(select(childcls, [&](Record& r) { return r.count(field) && asInt(r[field]) == id; }), sz);
 }
 
-// The new children of an object: they point at it now and are saved with it; the children it
-// had before and that the list leaves out are deleted then.
+// The new children of an object: they point at it now, new ones are saved with it, and the
+// children it had before that the list leaves out are deleted then.
 void rt_set_children(void* h, void** data, int32_t n, const char* childcls, const char* field)
 {
     std::lock_guard<std::recursive_mutex> g(mu);
@@ -537,7 +537,7 @@ void* commit_batch(void* list, const char* name)
         if (!ops[k].del)
             for (auto& l : ops[k].obj->lists)
                 for (auto& c : l.second.second)
-                    if (queued.insert(c.get()).second)
+                    if (!c->id && queued.insert(c.get()).second)
                         ops.push_back({false, c, c->cls});
     auto result = newList();
     auto& ids = batchIds[result.get()];
@@ -563,9 +563,14 @@ void* commit_batch(void* list, const char* name)
             continue;
         for (auto& l : op.obj->lists)
         {
+            // Children that were stored already only change owner; their other fields stay.
             std::set<int> kept;
             for (auto& c : l.second.second)
+            {
                 kept.insert(c->id);
+                if (auto rec = record(l.second.first, c->id))
+                    (*rec)[l.first] = Value{Value::Ref, op.obj->id, op.obj->cls};
+            }
             std::vector<int> gone;
             for (auto& r : store[l.second.first])
                 if (asInt(r.second[l.first]) == op.obj->id && !kept.count(r.first))
