@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SOLLAVEX.Configuration;
 
 [OMBlackListEntryInterface]
-public interface BlackListEntry : IOMSnapshot, IDisposable
+public interface BlackListEntry : IOMStorable, IDisposable
 {
     String AddedBy { get; set; }
     Int32 BlockType { get; set; }
