@@ -263,6 +263,32 @@ public class JobTests
     }
 
     [Fact]
+    public void CallsAreDivertedTransferredJoinedAndMonitored()
+    {
+        var ps = Connected();
+        foreach (var n in new[] { "183", "184", "185", "186" })
+            NewExtension(n);
+        ps.MakeCall("183", "184");
+        var call = ps.GetActiveConnections().Single(x => x.DN.Number == "184");
+        ps.DivertCall(call.CallID, "184", "185", false);
+        Assert.Equal("185", ps.GetByID<ActiveConnection>(call.ID).DN.Number);
+        ps.TransferCall(call.CallID, "185", "186");
+        Assert.Equal("186", ps.GetByID<ActiveConnection>(call.ID).DN.Number);
+        ps.HandsFreeIntercomAnswer(ps.GetByID<ActiveConnection>(call.ID));
+        Assert.Equal(ConnectionStatus.Connected, ps.GetByID<ActiveConnection>(call.ID).Status);
+        ps.Listen(call.CallID, "185");
+        ps.WhisperTo(call.CallID, "184", "186");
+        Assert.Equal(4, ps.GetCallParticipants(call.CallID).Length);
+        ps.MakeCall("184", "185");
+        var other = ps.GetActiveConnections().First(x => x.CallID != call.CallID && x.DN.Number == "185");
+        ps.JoinCalls("185", null, ps.GetByID<ActiveConnection>(call.ID), other);
+        Assert.Equal(call.CallID, ps.GetByID<ActiveConnection>(other.ID).CallID);
+        ps.MakeCall("186", new Dictionary<string, string> { [CallControlAPI.P_CA_TO] = "183" });
+        Assert.Throws<OperationFailed>(() => ps.InvokeCommand("Unknown", new Dictionary<string, string>()));
+        ps.DropCall(call);
+    }
+
+    [Fact]
     public void ActiveConnectionsAreKeptByTheCallCollector()
     {
         var ps = Connected();
