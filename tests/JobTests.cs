@@ -111,6 +111,36 @@ public class JobTests
     }
 
     [Fact]
+    public void MembersItemsAndRulesAreSavedWithTheirOwner()
+    {
+        var ps = Connected();
+        var t = ps.GetTenant();
+        var agent = NewExtension("128");
+        var queue = t.CreateQueue("129");
+        queue.Save();
+        queue.QueueAgents = new[] { queue.CreateAgent(agent) };
+        queue.Save();
+        Assert.Equal("128", ((Queue)ps.GetDNByNumber("129")).QueueAgents.Single().DN.Number);
+        var ring = t.CreateRingGroup("132");
+        ring.Members = new DN[] { agent };
+        ring.Save();
+        Assert.Equal("128", ((RingGroup)ps.GetDNByNumber("132")).Members.Single().Number);
+        var ivr = t.CreateIVR("133");
+        ivr.Forwards = new[] { ivr.CreateIVRForward(1, IVRForwardType.Extension, agent) };
+        ivr.Save();
+        Assert.Equal("128", ((IVR)ps.GetDNByNumber("133")).Forwards.Single().ForwardDN.Number);
+        var gateway = ps.CreateGateway();
+        gateway.Name = "Trunk";
+        gateway.Save();
+        var line = t.CreateExternalLine(gateway, "10000");
+        var rule = line.CreateRoutingRule();
+        rule.RuleName = "Main DID";
+        line.RoutingRules = new[] { rule };
+        line.Save();
+        Assert.Equal("Main DID", ((ExternalLine)ps.GetDNByNumber("10000")).RoutingRules.Single().RuleName);
+    }
+
+    [Fact]
     public void ParametersAreSetReadNotifiedAndDeleted()
     {
         var ps = Connected();
