@@ -12,4 +12,5 @@ public interface Extension : DN, IOMStorable, IEquatable<object>, ICalendarHolde
 
     FwdProfile AddCustomFwdProfile(string name, RoutingType type);
     ExtensionRule CreateForwardingRule();
+    PhoneDevice CreatePhoneDevice();
 }

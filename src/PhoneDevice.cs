@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 namespace SOLLAVEX.Configuration;
 
-public interface PhoneDevice
+[OMPhoneDeviceInterface]
+public interface PhoneDevice : IOMSnapshot, IDisposable
 {
     String HexInterface { get; }
     String Interface { get; set; }

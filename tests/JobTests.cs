@@ -138,6 +138,11 @@ public class JobTests
         line.RoutingRules = new[] { rule };
         line.Save();
         Assert.Equal("Main DID", ((ExternalLine)ps.GetDNByNumber("10000")).RoutingRules.Single().RuleName);
+        var device = agent.CreatePhoneDevice();
+        device.MAC = "0004F2A1B2C3";
+        ps.CreateBatch("device").AppendUpdate(device).Commit().Dispose();
+        Assert.NotEqual(0, device.ID);
+        Assert.Equal("0004F2A1B2C3", device.MAC);
     }
 
     [Fact]

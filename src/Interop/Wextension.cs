@@ -136,6 +136,8 @@ namespace SOLLAVEX.Configuration.Interop
 
         public ExtensionRule CreateForwardingRule() => Wextensionforward.CreateNew(this);
 
+        public PhoneDevice CreatePhoneDevice() => Wextdevice.CreateNew(this);
+
         internal static Wextension CreateNew(string dnName)
         {
             var wextension = new Wextension((ParamListHolder)null)
