@@ -28,9 +28,7 @@ std::recursive_mutex mu;
 std::map<std::string, std::map<int, Record>> store;
 std::map<std::string, int> lastId;
 std::map<Obj*, std::vector<Op>> batches;
-std::map<Obj*, std::map<std::string, int>> batchIds;   // per result: first ID given per class
 std::vector<Note> pendingNotes;
-std::set<std::string> statTables;
 bool connected = false;
 int commits = 0;
 
@@ -299,9 +297,9 @@ int32_t rt_reload(void* h, int id)
 int32_t rt_batch_id(void* result, const char* cls)
 {
     std::lock_guard<std::recursive_mutex> g(mu);
-    auto& ids = batchIds[O(result).get()];
-    auto it = ids.find(cls);
-    return it == ids.end() ? 0 : it->second;
+    auto& f = O(result)->f;
+    auto it = f.find(std::string("first_id.") + cls);
+    return it == f.end() ? 0 : (int32_t)it->second.i;
 }
 
 int64_t rt_get_int(void* h, const char* field)
@@ -540,15 +538,14 @@ void* commit_batch(void* list, const char* name)
                     if (!c->id && queued.insert(c.get()).second)
                         ops.push_back({false, c, c->cls});
     auto result = newList();
-    auto& ids = batchIds[result.get()];
     int counts[3] = {0, 0, 0};
     for (auto& op : ops)
         if (!op.del && !op.obj->id)
         {
             op.obj->cls = op.cls;
             op.obj->id = ++lastId[op.cls];
-            if (!ids.count(op.cls))
-                ids[op.cls] = op.obj->id;
+            // The result names the first ID given per class, for get_id_from_batch_T.
+            result->f.emplace("first_id." + op.cls, Value{Value::Int, op.obj->id});
         }
     for (auto& op : ops)
     {
@@ -709,11 +706,9 @@ int32_t ps_notify(const char* entity, int id, int op)
 int32_t ps_statistics(const char* cls, int32_t initialize)
 {
     std::lock_guard<std::recursive_mutex> g(mu);
-    auto table = upper(cls);
-    if (initialize)
-        return statTables.insert(table).second || true;
-    statTables.erase(table);
-    store.erase(table);
+    // Records of a statistics class are kept from its first save; deinitializing drops them.
+    if (!initialize)
+        store.erase(upper(cls));
     return 1;
 }
 
@@ -724,7 +719,7 @@ int32_t ps_report_log_event(int entrytype, const char* source, int eventid, cons
         return 0;
     auto o = newList();
     o->idField = "ID";
-    rt_set_int(box(o), "entrytype", entrytype);
+    o->f["entrytype"] = Value{Value::Int, entrytype};
     o->f["source"] = Value{Value::Str, 0, source ? source : ""};
     o->f["group"] = Value{Value::Str, 0, group ? group : ""};
     o->f["text"] = Value{Value::Str, 0, text ? text : ""};

@@ -23,8 +23,7 @@ for root, dirs, files in os.walk(src):
             args, _, ret, name, params = m.groups()
             ep = re.search(r'EntryPoint\s*=\s*((?:"[^"]*"|nameof\(\w+\)|\s*\+\s*)+)', args)
             if ep:
-                name = ''.join(re.findall(r'"([^"]*)"|nameof\((\w+)\)', ep.group(1)) and
-                               [a or b for a, b in re.findall(r'"([^"]*)"|nameof\((\w+)\)', ep.group(1))])
+                name = ''.join(a or b for a, b in re.findall(r'"([^"]*)"|nameof\((\w+)\)', ep.group(1)))
             imports.setdefault(name, (ret, params))
 
 def kind(t):
