@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using SOLLAVEX.Configuration;
 using SOLLAVEX.Configuration.Interop;
 using SOLLAVEX.PBXAPI;
@@ -298,7 +299,7 @@ public class JobTests
     }
 
     [Fact]
-    public void CallsAreDivertedTransferredJoinedAndMonitored()
+    public async Task CallsAreDivertedTransferredJoinedAndMonitored()
     {
         var ps = Connected();
         foreach (var n in new[] { "183", "184", "185", "186" })
@@ -307,6 +308,11 @@ public class JobTests
         var call = ps.GetActiveConnections().Single(x => x.DN.Number == "184");
         ps.DivertCall(call.CallID, "184", "185", false);
         Assert.Equal("185", ps.GetByID<ActiveConnection>(call.ID).DN.Number);
+        (await call.RouteToAsync("186")).Dispose();
+        Assert.Equal("186", ps.GetByID<ActiveConnection>(call.ID).DN.Number);
+        (await call.RouteToAsync(new DestinationStruct(ps.GetDNByNumber("185")))).Dispose();
+        Assert.Equal("185", ps.CallStorage.GetActiveConnection(call.CallID, call.CallConnectionID).DN.Number);
+        await Assert.ThrowsAsync<OperationFailed>(() => call.RouteToAsync("999"));
         ps.TransferCall(call.CallID, "185", "186");
         Assert.Equal("186", ps.GetByID<ActiveConnection>(call.ID).DN.Number);
         ps.HandsFreeIntercomAnswer(ps.GetByID<ActiveConnection>(call.ID));

@@ -521,8 +521,11 @@ int32_t get_returned_string_len(const char* s) { return s ? (int32_t)std::strlen
 
 // ---- batches ----------------------------------------------------------------------------------
 
+int32_t dn_kind(const char* cls);
+
 // Applies the queued saves and deletes at once: new objects get their IDs first, so that
-// references between objects of the same batch resolve to them.
+// references between objects of the same batch resolve to them. A DN's own record (an extension,
+// a queue, ...) takes the ID of its DN, which is given before it.
 void* commit_batch(void* list, const char* name)
 {
     std::unique_lock<std::recursive_mutex> lock(mu);
@@ -539,14 +542,16 @@ void* commit_batch(void* list, const char* name)
                         ops.push_back({false, c, c->cls});
     auto result = newList();
     int counts[3] = {0, 0, 0};
-    for (auto& op : ops)
-        if (!op.del && !op.obj->id)
-        {
-            op.obj->cls = op.cls;
-            op.obj->id = ++lastId[op.cls];
-            // The result names the first ID given per class, for get_id_from_batch_T.
-            result->f.emplace("first_id." + op.cls, Value{Value::Int, op.obj->id});
-        }
+    for (bool kinds : {false, true})
+        for (auto& op : ops)
+            if (!op.del && !op.obj->id && (dn_kind(op.cls.c_str()) != 0) == kinds)
+            {
+                op.obj->cls = op.cls;
+                int dn = kinds ? (int)asInt(op.obj->f["fkiddn"]) : 0;
+                op.obj->id = dn ? dn : ++lastId[op.cls];
+                // The result names the first ID given per class, for get_id_from_batch_T.
+                result->f.emplace("first_id." + op.cls, Value{Value::Int, op.obj->id});
+            }
     for (auto& op : ops)
     {
         if (op.del)
@@ -806,6 +811,44 @@ std::vector<int> legsOf(int call)
     return ids;
 }
 
+// The DN that a reroute names: a number in "destination", or "[To.ID.External]" in CA_deststr,
+// where the DN ID comes first and the external number is looked up when no ID is given.
+int routeTarget(const H& p)
+{
+    auto number = str(p, "destination");
+    if (!number.empty())
+        return dnId(number);
+    auto text = str(p, "CA_deststr");
+    if (text.size() < 2 || text.front() != '[' || text.back() != ']')
+        return 0;
+    text = text.substr(1, text.size() - 2);
+    auto first = text.find('.');
+    auto second = first == std::string::npos ? first : text.find('.', first + 1);
+    if (second == std::string::npos)
+        return 0;
+    int id = std::atoi(text.substr(first + 1, second - first - 1).c_str());
+    if (id)
+        return store["Wdn"].count(id) ? id : 0;
+    return dnId(text.substr(second + 1));
+}
+
+// Moves the leg named by call-id and leg-id to the route target, where it rings.
+int reroute(const H& p, std::string& failure)
+{
+    int id = 0;
+    for (int l : legsOf(num(p, "call-id")))
+        if (asInt((*leg(l))["legid"]) == num(p, "leg-id"))
+            id = l;
+    if (!id)
+        return failure = "no such connection", 0;
+    int dn = routeTarget(p);
+    if (!dn)
+        return failure = "unknown destination", 0;
+    change(id, "dnid", dn);
+    change(id, "status", Ringing);
+    return id;
+}
+
 // Carries out one request on the call table; returns the leg it concerns, or 0 when it fails.
 int perform(uint32_t slot, const H& p, std::string& failure)
 {
@@ -896,6 +939,8 @@ int perform(uint32_t slot, const H& p, std::string& failure)
     case Invoke:
     {
         auto cmd = str(p, ".CA_cmd");
+        if (cmd == "reroute-to")
+            return reroute(p, failure);
         if (cmd != "RecordCall")
             return failure = "unknown command " + cmd, 0;
         auto legs = legsOf(num(p, "CA_call_id"));
