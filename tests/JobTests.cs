@@ -109,6 +109,16 @@ public class JobTests
         StoredListedAndDeleted(ps.CreateBlackListEntry());
         Assert.Single(ps.GetTenants());
         Assert.NotEmpty(ps.GetRuleHourTypes());
+        Assert.Equal(RuleHoursType.AllHours, t.Hours.HoursType.Type);
+        Assert.Equal(RuleHoursType.SpecificHours, t.CalendarHoursType);
+        Assert.Equal(RuleHoursType.SpecificHours, t.CalendarHours.Type);
+        Assert.Equal(HolidaysHandling.Default, t.HolidaysActivity);
+        var hours = new Schedule(RuleHoursType.SpecificHours) { HolidaysActivity = HolidaysHandling.Active };
+        hours.Add(DayOfWeek.Monday, TimeSpan.FromHours(9), TimeSpan.FromHours(17));
+        t.Hours = hours;
+        t.Save();
+        Assert.Equal(hours, ps.GetTenant().Hours);
+        Assert.Equal(HolidaysHandling.Active, ps.GetTenant().HolidaysActivity);
     }
 
     [Fact]

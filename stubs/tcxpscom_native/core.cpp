@@ -658,17 +658,24 @@ int32_t ps_connect(const char* host, uint32_t port, const char* user, const char
     if (!host || !*host)
         return 0;
     connected = true;
-    // A fresh core holds the one tenant that every configuration belongs to.
+    // A fresh core holds the one tenant that every configuration belongs to, with its office
+    // calendar: specific hours without slots, which the library reads as all day long.
     if (store["Wtenant"].empty())
     {
+        seed_reference_tables();
+        auto calendar = std::make_shared<Obj>();
+        for (auto& r : store["Wrulehours"])
+            if (asStr(r.second["description"]) == "SpecificHours")
+                calendar->f["fkidrulehours"] = Value{Value::Ref, r.first, "Wrulehours"};
+        upsert(calendar, "Wcalendar");
         auto t = std::make_shared<Obj>();
         Value name;
         name.k = Value::Str;
         name.s = "Default";
         t->f["name"] = name;
+        t->f["fkidcalendar"] = Value{Value::Ref, calendar->id, "Wcalendar"};
         upsert(t, "Wtenant");
         pendingNotes.clear();
-        seed_reference_tables();
     }
     return 1;
 }
