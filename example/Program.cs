@@ -67,6 +67,12 @@ Job("objects", () =>
     holiday.Save();
     Console.WriteLine($"  queues={ps.GetQueues().Length} ivrs={ps.GetIVRs().Length} groups={ps.GetAll<Group>().Length} gateways={ps.GetGateways().Length} holidays={tenant.GetOfficeHolidays().Length}");
     ivr.Delete();
+    var hours = new Schedule(RuleHoursType.SpecificHours);
+    hours.Add(DayOfWeek.Monday, TimeSpan.FromHours(9), TimeSpan.FromHours(17));
+    Console.WriteLine($"  office hours: {tenant.CalendarHoursType}, {tenant.Hours.HoursType.Type} as read, holidays {tenant.HolidaysActivity}");
+    tenant.Hours = hours;
+    tenant.Save();
+    Console.WriteLine($"  office hours saved: {ps.GetTenant().CalendarHoursType} {ps.GetTenant().Hours}");
     Console.WriteLine($"  queue by id: {ps.GetByID<Queue>(queue.ID).Name}; IVR found after delete: {ps.TryGetByID<IVR>(ivr.ID, out _)}");
 });
 
@@ -145,6 +151,8 @@ Job("calls", () =>
     ps.MakeCall("100", "101");
     var ringing = ps.GetActiveConnections().Single(x => x.Status == ConnectionStatus.Ringing);
     Console.WriteLine($"  call {ringing.CallID}: {string.Join(", ", ps.GetCallParticipants(ringing.CallID).Select(x => $"{x.DN.Number} {x.Status}"))}");
+    ringing.RouteToAsync(new DestinationStruct(ps.GetDNByNumber("800"))).GetAwaiter().GetResult().Dispose();
+    Console.WriteLine($"  rerouted to queue 800: {string.Join(", ", ps.GetCallParticipants(ringing.CallID).Select(x => $"{x.DN.Number} {x.Status}"))}");
     ps.PickupCall("102", ringing);
     Console.WriteLine($"  after pickup by 102: {string.Join(", ", ps.GetCallParticipants(ringing.CallID).Select(x => $"{x.DN.Number} {x.Status}"))}");
     ps.DropCall(ringing);

@@ -548,7 +548,7 @@ void* commit_batch(void* list, const char* name)
             {
                 op.obj->cls = op.cls;
                 int dn = kinds ? (int)asInt(op.obj->f["fkiddn"]) : 0;
-                op.obj->id = dn ? dn : ++lastId[op.cls];
+                op.obj->id = dn && !store[op.cls].count(dn) ? dn : ++lastId[op.cls];
                 // The result names the first ID given per class, for get_id_from_batch_T.
                 result->f.emplace("first_id." + op.cls, Value{Value::Int, op.obj->id});
             }
