@@ -835,7 +835,7 @@ int routeTarget(const H& p)
         return 0;
     int id = std::atoi(text.substr(first + 1, second - first - 1).c_str());
     if (id)
-        return store["Wdn"].count(id) ? id : 0;
+        return record("Wdn", id) ? id : 0;
     return dnId(text.substr(second + 1));
 }
 
