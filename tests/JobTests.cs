@@ -348,8 +348,11 @@ public class JobTests
         var states = new List<OMCallCollector.CallStateSnapshot>();
         var removed = new List<int>();
         ps.CallStorage.AddCallMonitor((id, state) => states.Add(state), (id, state) => removed.Add(id));
+        var before = DateTime.UtcNow;
         ps.MakeCall("190", "191");
+        var after = DateTime.UtcNow;
         var call = ps.GetActiveConnections().First(x => x.DN.Number == "190").CallID;
+        Assert.All(ps.GetCallParticipants(call), x => Assert.InRange(x.LastChangeStatus, before, after));
         Assert.Equal(2, ps.GetActiveConnectionsByCallID()[(uint)call].Count);
         Assert.Contains(states, x => x.ID == call);
         Assert.NotNull(ps.CallStorage.GetActiveConnection(call, 1));

@@ -7,6 +7,7 @@
 #include "core.h"
 
 #include <algorithm>
+#include <chrono>
 #include <cstdlib>
 #include <cstring>
 #include <mutex>
@@ -783,6 +784,14 @@ int dnId(const std::string& number)
 
 Value iv(int64_t v) { return Value{Value::Int, v}; }
 
+// The current UTC time as a file time: 100-ns ticks since 1601-01-01.
+Value fileTimeNow()
+{
+    auto ticks = std::chrono::duration_cast<std::chrono::nanoseconds>(
+        std::chrono::system_clock::now().time_since_epoch()).count() / 100;
+    return iv(ticks + 116444736000000000LL);
+}
+
 Record* leg(int id) { return record("CONNECTION", id); }
 
 int addLeg(int call, int legNo, int dn, int status, bool inbound, const std::string& external)
@@ -794,7 +803,7 @@ int addLeg(int call, int legNo, int dn, int status, bool inbound, const std::str
     o->f["dnid"] = iv(dn);
     o->f["status"] = iv(status);
     o->f["inbound"] = iv(inbound);
-    o->f["laststatuschange"] = iv(0);
+    o->f["laststatuschange"] = fileTimeNow();
     o->f["externalparty"] = Value{Value::Str, 0, external};
     upsert(o, "CONNECTION");
     return o->id;
@@ -804,9 +813,19 @@ void change(int id, const char* field, int64_t v)
 {
     if (auto r = leg(id))
     {
+        if (!std::strcmp(field, "status") && asInt((*r)[field]) != v)
+            (*r)["laststatuschange"] = fileTimeNow();
         (*r)[field] = iv(v);
         notifyLater("CONNECTION", id, Updated);
     }
+}
+
+// Connects a leg and the party that called it, which dials until then.
+void answer(int id)
+{
+    change(id, "status", Connected);
+    if (int party = (int)asInt((*leg(id))["partyid"]))
+        change(party, "status", Connected);
 }
 
 std::vector<int> legsOf(int call)
@@ -872,7 +891,7 @@ int perform(uint32_t slot, const H& p, std::string& failure)
         auto to = str(p, "CA_to");
         int toDn = dnId(to);
         int call = ++lastCall;
-        int a = addLeg(call, 1, from, toDn ? Connected : Dialing, false, to);
+        int a = addLeg(call, 1, from, Dialing, false, to);
         if (toDn)
         {
             int b = addLeg(call, 2, toDn, Ringing, true, fromNumber);
@@ -901,9 +920,10 @@ int perform(uint32_t slot, const H& p, std::string& failure)
         if (slot == PickUp && asInt((*target)["status"]) != Ringing)
             return failure = "the connection does not ring", 0;
         change(legId, "dnid", dn);
-        change(legId, "status", slot == PickUp ? Connected : Ringing);
-        if (slot == PickUp && asInt((*target)["partyid"]))
-            change((int)asInt((*target)["partyid"]), "status", Connected);
+        if (slot == PickUp)
+            answer(legId);
+        else
+            change(legId, "status", Ringing);
         return legId;
     }
     case BargeIn:
@@ -927,7 +947,7 @@ int perform(uint32_t slot, const H& p, std::string& failure)
     case IntercomAnswer:
         if (!target)
             return failure = "no such connection", 0;
-        change(legId, "status", Connected);
+        answer(legId);
         return legId;
     case AttachData:
     {
