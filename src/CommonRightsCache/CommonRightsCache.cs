@@ -250,15 +250,16 @@ namespace SOLLAVEX.Configuration.CommonRightsCache
 		}
 		internal bool Update(GroupMember member)
 		{
-			if (!_members.AddOrUpdate(member.ID
-				, key => new() { XMLDescription = member.RoleTag }
-				, (key, existing) => { existing.XMLDescription = member.RoleTag; return existing; }).Ready
-			)
-			{
-				if (_membersfinal.TryRemove(member.ID, out _))
-					PhoneSystem.Logger.Trace("Invalidate cached rights for member {0}", member);
-                return true;
-			}
+			lock (this)
+				if (!_members.AddOrUpdate(member.ID
+					, key => new() { XMLDescription = member.RoleTag }
+					, (key, existing) => { existing.XMLDescription = member.RoleTag; return existing; }).Ready
+				)
+				{
+					if (_membersfinal.TryRemove(member.ID, out _))
+						PhoneSystem.Logger.Trace("Invalidate cached rights for member {0}", member);
+	                return true;
+				}
             return false;
         }
 
