@@ -128,6 +128,7 @@ namespace SOLLAVEX.Configuration.Interop
             var ptr = _construct_by_ID(ID);
             if(ptr.IsInvalid)
             {
+                WbaseSafeHandle.remove_active();
                 return null;
             }
             T ret = new T();
@@ -367,7 +368,7 @@ namespace SOLLAVEX.Configuration.Interop
             // and saved without resetting its state.
             if (prop.IsValueChanged || prop.IsValueCreated && prop.getValue(prop__initor).Length != 0)
             {
-                U obj = prop.getValue(prop__initor)[0];
+                U obj = prop.getValue(prop__initor).Length != 0 ? prop.getValue(prop__initor)[0] : null;
                 prop.Value = prop.getOriginal(prop__initor);
                 prop.SaveNoReset(prop__saver);
                 return obj;
