@@ -338,6 +338,7 @@ namespace SOLLAVEX.Configuration.Interop
             Ptr = _construct_by_ID(myID);
             if (Ptr.IsInvalid)
             {
+                WbaseSafeHandle.remove_active();
                 myID = 0;
                 return false;
             }
@@ -358,6 +359,7 @@ namespace SOLLAVEX.Configuration.Interop
             var handler = _construct_by_ID(ID);
             if (handler.IsInvalid)
             {
+                WbaseSafeHandle.remove_active();
                 return null;
             }
             var res = new T();
@@ -395,7 +397,7 @@ namespace SOLLAVEX.Configuration.Interop
             // the method returns null.
             if (prop.IsValueChanged || (prop.IsValueCreated && prop.getValue(prop__initor).Any()))
             {
-                var first = prop.getValue(prop__initor).First();
+                var first = prop.getValue(prop__initor).FirstOrDefault();
                 prop.Value = prop.getOriginal(prop__initor);
                 prop.SaveNoReset(prop__saver);
                 return first;
