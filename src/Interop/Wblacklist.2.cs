@@ -367,9 +367,9 @@ namespace SOLLAVEX.Configuration.Interop
                   }
 
                   // Text that does not parse as a long, or a product that FromFileTimeUtc rejects,
-                  // falls back to the current local time, so a bad value reads as "expires now"
+                  // falls back to the current UTC time, so a bad value reads as "expires now"
                   // rather than throwing.
-                  return DateTime.Now;
+                  return DateTime.UtcNow;
             }
             // Dividing ticks by 10,000,000 drops any sub-second part, so a value written and read
             // back loses its fraction of a second; the getter returns a UTC DateTime.
