@@ -798,7 +798,7 @@ namespace SOLLAVEX.Configuration.Interop
                     int last_assigned = 1;
                     // One-based position of the current rule, used only in the error text.
                     int idx = 0;
-                    var rules = _list_inboundrule_fkidexternalline.getValue(_list_inboundrule_fkidexternalline__initor);
+                    var rules = _list_inboundrule_fkidexternalline.getValue(_list_inboundrule_fkidexternalline__initor) ?? new Winboundrule[0];
                     // last_assigned is the lowest priority the next rule may take. Example: [A id
                     // 5 pri 3, new N, B id 7 pri 2] gives A kept at 3 (last becomes 4), N set to 4
                     // (last 5), and B raised from 2 to 5, so priorities rise in array order.
@@ -859,7 +859,7 @@ namespace SOLLAVEX.Configuration.Interop
                     var list = list_inboundrule_fkidexternalline;
 
                     // Identifies rules that were updated
-                    var updatedIds = new HashSet<int>(list.Where(x => x != null && x.ID != 0).Select(x => x.ID));
+                    var updatedIds = new HashSet<int>(rules.Where(x => x != null && x.ID != 0).Select(x => x.ID));
                     
                     // The rule list as first loaded; the same call is used again below to find
                     // rules the caller dropped.
@@ -916,7 +916,7 @@ namespace SOLLAVEX.Configuration.Interop
             // including new rules that before_batch_upsert left out of the stored list.
             if(_list_inboundrule_fkidexternalline.IsValueCreated || _list_inboundrule_fkidexternalline.IsValueChanged)
             {
-                foreach(var x in _list_inboundrule_fkidexternalline.getValue(_list_inboundrule_fkidexternalline__initor))
+                foreach(var x in _list_inboundrule_fkidexternalline.getValue(_list_inboundrule_fkidexternalline__initor) ?? new Winboundrule[0])
                 {
                     x.apply_changes(update);
                 }
