@@ -689,9 +689,9 @@ namespace SOLLAVEX.Configuration.Interop {
 				
 				// Every member must already belong to this group, and none may itself be a Group;
 				// otherwise InvalidOperationException is thrown and the list is left unchanged.
-				if (!value.All(x => x.Group.Equals( this )))
+				if (value != null && !value.All(x => x.Group.Equals( this )))
 					throw new InvalidOperationException("GroupMember cannot be moved over the DN groups");
-				if (!value.All(x => !(x is Group)))
+				if (value != null && !value.All(x => !(x is Group)))
 					throw new InvalidOperationException("GroupMember cannot be a DN Group");
 				list_dngrp_fkidgrp = value?.Cast<Wdngrp>().ToArray()??Array.Empty<Wdngrp> ();
 			}
