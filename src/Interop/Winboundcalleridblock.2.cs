@@ -264,6 +264,7 @@ private void _fkiddn__saver(Wgrp value) {
 // Lazy item readers
 
 	private void InitLazyReaders() {
+		this._fkiddn = new LazyEx<Wgrp>();
 	}
 
 
