@@ -1129,7 +1129,7 @@ internal static Wqueue[] get_by_smtimeout(int data)
 	/// </summary>
 	public Queue CatchData(Wdn dn)
 	{
-		_fkiddn.Value = dn;
+		_fkiddn.InitWith(dn);
 		return this;
 	}
 
