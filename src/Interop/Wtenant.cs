@@ -246,7 +246,7 @@ namespace SOLLAVEX.Configuration.Interop
 			// not fetched just to be written back.
 			if (_fkidcalendar.IsValueChanged || _fkidcalendar.IsValueCreated)
 			{
-				_fkidcalendar.getValue(_fkidcalendar__initor).apply_changes(update);
+				_fkidcalendar.getValue(_fkidcalendar__initor)?.apply_changes(update);
 			}
 		}
 
@@ -365,6 +365,14 @@ namespace SOLLAVEX.Configuration.Interop
 						TimeSpan timeEnd = TimeSpan.FromSeconds(holiday.end_dtseconds < 24 * 3600 ? holiday.end_dtseconds : 24 * 3600 - 1);
 						DateTimeOffset dateTimeOffsetStart = new DateTimeOffset(new DateTime(yearStart, holiday.dtmonth, holiday.dtday, timeStart.Hours, timeStart.Minutes, timeStart.Seconds, DateTimeKind.Local));
 						DateTimeOffset dateTimeOffsetEnd = new DateTimeOffset(new DateTime(yearEnd, holiday.end_dtmonth, holiday.end_dtday, timeEnd.Hours, timeEnd.Minutes, timeEnd.Seconds, DateTimeKind.Local));
+						// A yearly holiday whose end falls before its start spans the turn of the year.
+						if (holiday.dtyear == 0 && dateTimeOffsetEnd < dateTimeOffsetStart)
+						{
+							if (now < dateTimeOffsetEnd)
+								dateTimeOffsetStart = dateTimeOffsetStart.AddYears(-1);
+							else
+								dateTimeOffsetEnd = dateTimeOffsetEnd.AddYears(1);
+						}
 						// The start is inclusive and the end is exclusive; both are built as local
 						// time.
 						if ((now >= dateTimeOffsetStart) && (now < dateTimeOffsetEnd))
