@@ -564,7 +564,7 @@ namespace SOLLAVEX.Configuration
                 else if (originatorDN is RingGroup ringgroup)
                     return (DnType.RingGroup, ringgroup, originatorDN.Number, ringgroup.Name);
                 else if (originatorDN is IVR iVR)
-                    return (DnType.Parking, iVR, originatorDN.Number, iVR.Name);
+                    return (DnType.IVR, iVR, originatorDN.Number, iVR.Name);
                 else
                     return (TypeOfDN(originatorDN), originatorDN, originatorDN?.Number ?? "", "");
             }
