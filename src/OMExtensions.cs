@@ -257,7 +257,7 @@ public struct DestinationStruct : Destination, IEquatable<Destination>
 
 	public bool Equals(Destination other)
 	{
-		if (!To.Equals(other.To))
+		if (other == null || !To.Equals(other.To))
 		{
 			return false;
 		}
