@@ -24,7 +24,7 @@ namespace SOLLAVEX.Configuration
                 if (SerializationExtension.CreateAdjustedInstance(context,()=>ext.FwdProfiles.First(x=>x.Name==name),xmlNode,owner)==null)
                     ext.FwdProfiles=ext.FwdProfiles.Where(x=>x.Name!=name).ToArray();
             }
-            catch
+            catch when (ext.FwdProfiles?.Any(x=>x.Name==name) != true)
             {
                 //it means it doesn't exist
                 string rty = xmlNode.Element("TypeOfRouting")?.Value;
