@@ -15,9 +15,8 @@ namespace SOLLAVEX.Configuration
 
         protected override bool DeserializeImpl(object o, PropertyInfo p, XElement parentNode)
         {
-            // An absent node gives an empty sequence, not null, so the property is then set to an
-            // empty array.
-            var managers = parentNode.Elements(p.Name)?.Elements("Manager");
+            // An absent node gives null, so the property is left as it is.
+            var managers = parentNode.Element(p.Name)?.Elements("Manager");
             if (managers != null)
             {
                 // DN numbers that don't resolve are skipped before CreateManager. The result is
