@@ -238,8 +238,8 @@ namespace SOLLAVEX.Configuration
                 case RuleHoursType.OutOfOfficeHours: //All Hours - parent
                     definedBy = null;
                     // Out-of-office is the negation of the parent chain, so with no parent it
-                    // defaults to active. The ?? true sits inside the negation for that reason.
-                    return !(parentSchedules.FirstOrDefault()?.IsActiveTime(dt, out definedBy, parentSchedules.Skip(1).ToArray()) ?? true);
+                    // defaults to active. The ?? false sits inside the negation for that reason.
+                    return !(parentSchedules.FirstOrDefault()?.IsActiveTime(dt, out definedBy, parentSchedules.Skip(1).ToArray()) ?? false);
                 case RuleHoursType.SpecificHours:
                 case RuleHoursType.SpecificHoursExcludingHolidays:
                     // Periods are half-open: begin is included and end excluded, so 09:00-17:00 is
