@@ -427,7 +427,7 @@ namespace SOLLAVEX.Configuration.Interop
                     {
                     }
                 }
-                return DateTime.Now;
+                return DateTime.UtcNow;
             }
             // ToFileTimeUtc converts local or unspecified times to UTC ticks, and the integer
             // division drops fractions of a second; for example 15,000,000 ticks is stored as "1".
