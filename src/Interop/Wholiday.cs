@@ -1065,6 +1065,11 @@ namespace SOLLAVEX.Configuration.Interop {
           DateTime s_dt = new DateTime(s_Y, h.dtmonth, h.dtday, s_t.Hours, s_t.Minutes, s_t.Seconds, DateTimeKind.Local);
           // The end is built the same way from the end_dt* fields and the adjusted end year.
           DateTime e_dt = new DateTime(e_Y, h.end_dtmonth, h.end_dtday, e_t.Hours, e_t.Minutes, e_t.Seconds, DateTimeKind.Local);
+          // A recurrent holiday whose end falls before its start spans the turn of the year.
+          if (h.dtyear == 0 && e_dt < s_dt) {
+            if (grouplocaltime < e_dt) s_dt = s_dt.AddYears(-1);
+            else e_dt = e_dt.AddYears(1);
+          }
           // The start is inclusive and the end exclusive. DateTime comparison uses ticks only, so
           // the Local kind does not affect the test.
           if (grouplocaltime >= s_dt && grouplocaltime < e_dt)
