@@ -662,6 +662,14 @@ namespace SOLLAVEX.Configuration.Interop
           // only.
           var start = new DateTime(startYear, holiday.dtmonth, holiday.dtday, startTime.Hours, startTime.Minutes, startTime.Seconds, DateTimeKind.Local);
           var end = new DateTime(endYear, holiday.end_dtmonth, holiday.end_dtday, endTime.Hours, endTime.Minutes, endTime.Seconds, DateTimeKind.Local);
+          // A recurrent holiday whose end falls before its start spans the turn of the year.
+          if (holiday.dtyear == 0 && end < start)
+          {
+            if (grouplocaltime < end)
+              start = start.AddYears(-1);
+            else
+              end = end.AddYears(1);
+          }
           // The interval includes its start and excludes its end. With an end of 23:59:59, the
           // final second of the end day is not covered.
           if (grouplocaltime >= start && grouplocaltime < end)
