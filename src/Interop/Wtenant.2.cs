@@ -321,6 +321,11 @@ namespace SOLLAVEX.Configuration.Interop {
 				// throw instead of skipping the holiday.
 				DateTimeOffset start_date = new DateTimeOffset(new DateTime(hyear, h.dtmonth, h.dtday, dstart.Hours, dstart.Minutes, dstart.Seconds, DateTimeKind.Local));
 				DateTimeOffset end_date = new DateTimeOffset(new DateTime(endhyear, h.end_dtmonth, h.end_dtday, dend.Hours, dend.Minutes, dend.Seconds, DateTimeKind.Local));
+				// A recurrent holiday whose end falls before its start spans the turn of the year.
+				if(h.dtyear == 0 && end_date < start_date) {
+					if(now < end_date) start_date = start_date.AddYears(-1);
+					else end_date = end_date.AddYears(1);
+				}
 				if(now >= start_date && now < end_date) return true;
 			}
 			return false;
