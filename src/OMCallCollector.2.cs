@@ -228,9 +228,7 @@ namespace SOLLAVEX.Configuration
                 }
                 else if (originatorDN is IVR ivr)
                 {
-                    // An IVR originator is reported as DnType.Parking, which later hides the
-                    // divert capability for legs it offers.
-                    return (DnType.Parking, ivr, originatorDN.Number, ivr.Name);
+                    return (DnType.IVR, ivr, originatorDN.Number, ivr.Name);
                 }
                 else
                 {
