@@ -119,6 +119,11 @@ public class JobTests
         t.Save();
         Assert.Equal(hours, ps.GetTenant().Hours);
         Assert.Equal(HolidaysHandling.Active, ps.GetTenant().HolidaysActivity);
+        Assert.True(new Schedule(RuleHoursType.OutOfOfficeHours).IsActiveTime(DateTime.Now));
+        var winter = t.CreateOfficeHoliday("Winter", 24, 12, dayend: 2, monthend: 1);
+        winter.Save();
+        Assert.True(t.IsHoliday(new DateTimeOffset(new DateTime(2027, 1, 1, 12, 0, 0, DateTimeKind.Local))));
+        Assert.Equal("Winter", t.GetOfficeHolidayFor(new DateTime(2026, 12, 28, 12, 0, 0, DateTimeKind.Local))?.Name);
     }
 
     [Fact]
@@ -149,6 +154,9 @@ public class JobTests
         line.RoutingRules = new[] { rule };
         line.Save();
         Assert.Equal("Main DID", ((ExternalLine)ps.GetDNByNumber("10000")).RoutingRules.Single().RuleName);
+        line.RoutingRules = null;
+        line.Save();
+        Assert.Empty(((ExternalLine)ps.GetDNByNumber("10000")).RoutingRules);
         var device = agent.CreatePhoneDevice();
         device.MAC = "0004F2A1B2C3";
         ps.CreateBatch("device").AppendUpdate(device).Commit().Dispose();
