@@ -22,8 +22,7 @@ public class OMParameterInterfaceAttribute : OMMainInterfaceAttribute, IOMGetter
     }
     Parameter[] IOMGetter<Parameter>.All()
     {
-        var all = Interop.WbaseT<Interop.Wparameter>.All;
-        return all;
+        return Interop.WbaseT<Interop.Wparameter>.All;
     }
     Parameter IOMGetter<Parameter>.GetByID(int id)
     {

@@ -18,7 +18,6 @@ public class OMParkExtensionInterfaceAttribute : OMMainInterfaceAttribute, IOMGe
     }
     ParkExtension[] IOMGetter<ParkExtension>.All()
     {
-        var all = Interop.WbaseT<Interop.Wparkextension>.All;
-        return all;
+        return Interop.WbaseT<Interop.Wparkextension>.All;
     }
 }

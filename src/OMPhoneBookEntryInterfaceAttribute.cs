@@ -17,8 +17,7 @@ public class OMPhoneBookEntryInterfaceAttribute : OMMainInterfaceAttribute, IOMG
             DN => () => ((DN)owner).CreatePhoneBookEntry(),
             _ => throw new ArgumentException($"Unexpected type{owner.GetType()} for {nameof(PhoneBookEntry)}"),
         };
-        var res = context.CreateAdjustedInstance<IOMSnapshot>(create, xmlNode, owner, null);
-        return res;
+        return context.CreateAdjustedInstance<IOMSnapshot>(create, xmlNode, owner, null);
     }
 
     public override IOMSnapshot[] CreateArray(XElement array, IOMSnapshot owner, SerializationExtension.Context context)
@@ -48,7 +47,6 @@ public class OMPhoneBookEntryInterfaceAttribute : OMMainInterfaceAttribute, IOMG
     }
     PhoneBookEntry[] IOMGetter<PhoneBookEntry>.All()
     {
-        var all = Interop.WbaseT<Interop.Wphonebook>.All;
-        return all;
+        return Interop.WbaseT<Interop.Wphonebook>.All;
     }
 }

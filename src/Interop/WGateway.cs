@@ -1643,8 +1643,7 @@ internal Wprovider[] list_provider_fkidgateway
     /// </summary>
     public ExternalLine[] GetExternalLines() 
     { 
-        var externalLines = list_externalline_fkidgateway as ExternalLine[];
-        return externalLines;
+        return list_externalline_fkidgateway;
     }
 
         /// <summary>
@@ -1771,8 +1770,7 @@ internal Wprovider[] list_provider_fkidgateway
       { 
         // Keeps only bindings tagged Out. A list that is still null reads as empty through
         // EmptyBindings.
-        var result = (list_gwpar2gateway_fkidgateway ?? EmptyBindings).Where(x => x.paramtype == (int)ParameterType.Out).ToArray();
-        return result;
+        return (list_gwpar2gateway_fkidgateway ?? EmptyBindings).Where(x => x.paramtype == (int)ParameterType.Out).ToArray();
       }
       set
       {
@@ -1800,8 +1798,7 @@ internal Wprovider[] list_provider_fkidgateway
       get 
       { 
         // Returns the bindings tagged Inc, with a null list read as empty.
-        var result = (list_gwpar2gateway_fkidgateway ?? EmptyBindings).Where(x => x.paramtype == (int)ParameterType.Inc).ToArray();
-        return result;
+        return (list_gwpar2gateway_fkidgateway ?? EmptyBindings).Where(x => x.paramtype == (int)ParameterType.Inc).ToArray();
       }
       set
       {
@@ -1828,8 +1825,7 @@ internal Wprovider[] list_provider_fkidgateway
       get 
       { 
         // Returns the bindings tagged Source, with a null list read as empty.
-        var result = (list_gwpar2gateway_fkidgateway ?? EmptyBindings).Where(x => x.paramtype == (int)ParameterType.Source).ToArray();
-        return result;
+        return (list_gwpar2gateway_fkidgateway ?? EmptyBindings).Where(x => x.paramtype == (int)ParameterType.Source).ToArray();
       }
       set
       {

@@ -1116,8 +1116,7 @@ namespace SOLLAVEX.Configuration.Interop
 
         public DNProperty[] GetProperties()
         {
-            var a = AddModifications(Wdnprop.GetDNProperties(this));
-            return a;
+            return AddModifications(Wdnprop.GetDNProperties(this));
         }
 
         public DNProperty GetPropertyByName(string name, bool last_modified_value)
@@ -1381,8 +1380,7 @@ namespace SOLLAVEX.Configuration.Interop
         {
             get 
             {
-                var arr = list_dngrp_fkiddn;
-                return arr; 
+                return list_dngrp_fkiddn;
             }
             set 
             {
@@ -1394,8 +1392,7 @@ namespace SOLLAVEX.Configuration.Interop
         {
             get 
             {
-                var arr = list_dngrp_fkiddn.Select(x=> x.fkidgrp).ToArray();
-                return arr; 
+                return list_dngrp_fkiddn.Select(x=> x.fkidgrp).ToArray();
             } 
             set 
             {                
@@ -1456,8 +1453,7 @@ namespace SOLLAVEX.Configuration.Interop
         { 
             get 
             {
-                var arr = list_queue2dn_fkiddn; 
-                return arr; 
+                return list_queue2dn_fkiddn;
             } 
         }
 

@@ -1060,8 +1060,7 @@ namespace SOLLAVEX.Configuration.Interop
                     Array.Sort(list_inboundrule_fkidexternalline, (x, y) => x.priority.CompareTo(y.priority));
                     rules_sorted = true;
                 }
-                var tmp = list_inboundrule_fkidexternalline;
-                return tmp;
+                return list_inboundrule_fkidexternalline;
             }
             set
             {
@@ -1080,8 +1079,7 @@ namespace SOLLAVEX.Configuration.Interop
         {
             get
             {
-                var tmp = list_inboundrule_fkidexternalline;
-                return tmp;
+                return list_inboundrule_fkidexternalline;
             }
         }
 

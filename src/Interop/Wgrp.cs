@@ -744,8 +744,7 @@ namespace SOLLAVEX.Configuration.Interop
 			// Returns the cached member list, loading it from native on first read.
 			get 
 			{
-				var retval = list_dngrp_fkidgrp;
-				return retval;
+				return list_dngrp_fkidgrp;
 			}
 			// A non-null value must contain only members of this group and no member that is
 			// itself a Group; otherwise InvalidOperationException is thrown and nothing changes.

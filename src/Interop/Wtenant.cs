@@ -873,8 +873,7 @@ namespace SOLLAVEX.Configuration.Interop
 		public PhoneBookEntry[] FindContacts(string number, uint min_len = UInt32.MaxValue)
 		{
 			// Looks up with owner 0 and drops null results.
-			var contacts = Wphonebook.lookup_phonebook_number(0, number, min_len).Where(x => x != null).ToArray();
-			return contacts;
+			return Wphonebook.lookup_phonebook_number(0, number, min_len).Where(x => x != null).ToArray();
 		}
 
 		public Group CreateGroup(string name, IEnumerable<RoleDescription> roles = null, IDictionary<DN, string> members = null)
